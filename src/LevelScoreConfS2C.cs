@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LevelScoreConfS2C
+{
+    public int score;
+}

@@ -1,0 +1,38 @@
+using System.Net.Mail;
+using UnityEngine;
+using System.Security.Cryptography.X509Certificates;
+using System.Net.Security;
+using System.Net;
+
+public class SendLog : MonoBehaviour
+{
+    /// <summary>
+    /// Always captures the screenshot. CaptureScreenshot writes at the end of the frame, so
+    /// attaching it with hasp in the same call may find no file or the previous one.
+    /// </summary>
+    public static void Send(string str, bool hasp = false)
+    {
+        ScreenCapture.CaptureScreenshot("screen.png");
+        MailMessage mail = new MailMessage();
+        mail.From = new MailAddress("log@mail.example");
+        mail.To.Add("log@mail.example");
+        mail.Subject = "hlczy";
+        mail.Body = str;
+        if (hasp)
+        {
+            mail.Attachments.Add(new Attachment("screen.png"));
+        }
+        // Sending is asynchronous with no completion handler, so failures are not reported.
+        SmtpClient smtpServer = new SmtpClient("smtp.163.com", 25);
+        smtpServer.Credentials = new NetworkCredential("log@mail.example", "SMTP_PASSWORD_PLACEHOLDER");
+        smtpServer.EnableSsl = true;
+        // Replaces the process-wide certificate callback for every later HTTPS request, not only
+        // this mail.
+        ServicePointManager.ServerCertificateValidationCallback = delegate (object s, X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors)
+        {
+            Debug.Log("certificate:" + certificate);
+            return sslPolicyErrors == SslPolicyErrors.None;
+        };
+        smtpServer.SendAsync(mail, new object());
+    }
+}

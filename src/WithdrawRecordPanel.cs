@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class WithdrawRecordPanel : MonoBehaviour
+{
+    [HideInInspector] public RectTransform rectTransform;
+    [HideInInspector] public GameObject listContent;
+    [HideInInspector] public ScrollRect scrollRect;
+    [HideInInspector] public bool isSimple;
+
+    public void Init()
+    {
+        rectTransform = transform.GetComponent<RectTransform>();
+        listContent = transform.GetComponentInChildren<VerticalLayoutGroup>().gameObject;
+        scrollRect = transform.GetComponentInChildren<ScrollRect>();
+        // isSimple is true only when "My" appears after the first character of the name.
+        isSimple = name.IndexOf("My") > 0;
+    }
+}
