@@ -43,7 +43,7 @@ public class CashRecordUI : MonoBehaviour
         BaseSingleton<NetUtils>.Instance.PostRequest<PayHistoryC2S, PayHistoryS2C[]>(
             "pay/history",
             param,
-            success: res =>
+            cbSuccess: res =>
             {
                 if (res != null)
                 {
@@ -58,7 +58,7 @@ public class CashRecordUI : MonoBehaviour
                     RenderCashRecordItems(null, page);
                 }
             },
-            error: err =>
+            cbFail: err =>
             {
                 RenderCashRecordItems(null, page);
             }

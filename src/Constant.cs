@@ -728,7 +728,7 @@ public static class Constant
     {
         switch (appleType)
         {
-            case Apple.AppleType.gold: return "金苹果";
+            case Apple.AppleType.golden: return "金苹果";
             case Apple.AppleType.red: return "红苹果";
             default: return "";
         }
@@ -831,6 +831,10 @@ public static class Constant
         fullvideo,
         banner,
         instl,
+        normal,
+        advd,
+        video,
+        ordinary,
     }
 
     /// <summary>

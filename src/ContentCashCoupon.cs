@@ -121,7 +121,7 @@ public class ContentCashCoupon : MonoBehaviour
         BaseSingleton<NetUtils>.Instance.PostRequest<PayStartC2S, PayStartS2C>(
             "pay/start",
             param,
-            success: res =>
+            cbSuccess: res =>
             {
                 if (res.code == 0)
                 {
@@ -140,7 +140,7 @@ public class ContentCashCoupon : MonoBehaviour
                     GameCtrl.Instance.OpenToastUI(res.msg, "", 3f);
                 }
             },
-            error: err =>{
+            cbFail: err =>{
             }
         ); 
     }

@@ -100,7 +100,7 @@ public class ContentCashNormal : MonoBehaviour
         BaseSingleton<NetUtils>.Instance.PostRequest<PayStartC2S, PayStartS2C>(
             "pay/start",
             param,
-            success: res =>
+            cbSuccess: res =>
             {
                 if (res.code == 0)
                 {
@@ -117,7 +117,7 @@ public class ContentCashNormal : MonoBehaviour
                     GameCtrl.Instance.OpenToastUI(res.msg, "", 3f);
                 }
             },
-            error: err =>{
+            cbFail: err =>{
                 // Network errors are shown to the player as a toast.
                 GameCtrl.Instance.OpenToastUI(err, "", 3f);
             }

@@ -113,7 +113,7 @@ public class NetUtils : BaseSingleton<NetUtils>
         Debug.Log($"【NetUtils】AndroidPostRequest, uri: {uri}, data: {(data != null ? JsonConvert.SerializeObject(data) : "null")}");
         // The handler must be registered before postMessage, so a fast reply from the bridge
         // always finds its callbacks.
-        string secretKey = NativeAsyncApi.Instance.AddMessageHandler(cbSuccess, cbFail, needMsgReceiver: true);
+        string secretKey = NativeAsyncApi.Instance.AddMessageHandler(cbSuccess, cbFail, autoRemove: true);
         Debug.Log("key: " + secretKey);
         var request = new NativeRequestData<TC2S>();
         request.route_path = uri;
@@ -244,7 +244,7 @@ public class NetUtils : BaseSingleton<NetUtils>
 
         // The handler is registered after the upload finishes, but the callbacks below are invoked
         // directly.
-        var secretKey = NativeAsyncApi.Instance.AddMessageHandler(cbSuccess, cbFail, needMsgReceiver: true);
+        var secretKey = NativeAsyncApi.Instance.AddMessageHandler(cbSuccess, cbFail, autoRemove: true);
         if (unityWeb.isDone)
         {
             if (unityWeb.error == null)

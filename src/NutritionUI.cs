@@ -131,7 +131,7 @@ public class NutritionUI : MonoBehaviour
         {
             Constant.CountDownTimer(btnText.gameObject, countDowntime, (s) =>
             {
-                btnText.text = s.AccCDFormatTime() + "后可使用";
+                btnText.text = Constant.AccCDFormatTime(s) + "后可使用";
                 if (s == 0)
                 {
                     LeanTween.cancel(btnText.gameObject);
@@ -200,7 +200,7 @@ public class NutritionUI : MonoBehaviour
 
         if (adData != null)
         {
-                requestJo = requestJo.AddEcpmsData(adData);
+                requestJo = SentManager.AddEcpmsData(requestJo, adData);
         }
 
         BaseSingleton<NetUtils>.Instance.PostRequest<NutritionC2S, NutritionS2C>("game/growthfluid", requestJo, (jo) =>

@@ -63,7 +63,7 @@ public class OnlineRedEnvelopeUI : MonoBehaviour
             task_id = oBtn.Id,
             uid = int.Parse(NativeUtils.GetUID()),
             conf_ver = GameMain.Instance.AD_CONF_VERSION,
-            param = Newtonsoft.Json.JsonConvert.SerializeObject(adData.AddEcpmsData<RewardAdCbData>(adData))
+            param = Newtonsoft.Json.JsonConvert.SerializeObject(SentManager.AddEcpmsData<RewardAdCbData>(adData, adData))
         };
 
         BaseSingleton<NetUtils>.Instance.PostRequest<TaskRewardC2S, TaskRewardS2C>("task/reward?product=hlczy", taskReward, (res) =>
@@ -77,11 +77,11 @@ public class OnlineRedEnvelopeUI : MonoBehaviour
             }
             GameCtrl.Instance.CloseOnlineRedEnvelopeUI();
             // An empty reward list shows a toast instead of the summary screen.
-            if (res.data.reward.GetReward().Length > 0)
+            if (JObjectToRewardItem.GetReward(res.data.reward).Length > 0)
             {
                 ReceiveCompleteUI.UIParams _params = new ReceiveCompleteUI.UIParams()
                 {
-                    rewardItems = res.data.reward.GetReward(),
+                    rewardItems = JObjectToRewardItem.GetReward(res.data.reward),
                     onComplete = () =>
                     {
                         // Tree data is reloaded, and the interstitial is checked, only after the

@@ -75,7 +75,7 @@ public class SentManager : BaseSingleton<SentManager>
         EventBus.GetInstance().Emit(EventDef.WX_LOGIN_SUCCESS,null);
     }
 
-    public void OnMessageReceive(params object[] ags)
+    public void OnMessageReceive(string ags)
     {
         BaseSingleton<NativeAsyncApi>.Instance.OnMessageReceives(ags);
     }
