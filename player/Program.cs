@@ -63,8 +63,7 @@ public static class Program
         switch (parts[0])
         {
             case "tap":
-                output.AppendLine(Tap(rest));
-                EngineLoop.Frame();
+                EngineLoop.Frame(() => output.AppendLine(Tap(rest)));
                 break;
             case "wait":
                 EngineLoop.Run(float.Parse(rest));
@@ -74,17 +73,7 @@ public static class Program
                 Show(rest, output);
                 break;
             case "send":
-                var sendParts = rest.Split(new[] { ' ' }, 3);
-                var target = GameObject.Find(sendParts[0]);
-                if (target == null)
-                {
-                    output.AppendLine("no active object named " + sendParts[0]);
-                }
-                else
-                {
-                    target.SendMessage(sendParts[1], sendParts.Length > 2 ? sendParts[2] : null);
-                }
-                EngineLoop.Frame();
+                EngineLoop.Frame(() => Send(rest, output));
                 break;
             default:
                 output.AppendLine("commands: tap PATH | wait SECONDS | show [PATH] | send OBJECT METHOD [ARG] | quit");
@@ -92,6 +81,18 @@ public static class Program
                 break;
         }
         return output.ToString();
+    }
+
+    static void Send(string rest, StringBuilder output)
+    {
+        var sendParts = rest.Split(new[] { ' ' }, 3);
+        var target = GameObject.Find(sendParts[0]);
+        if (target == null)
+        {
+            output.AppendLine("no active object named " + sendParts[0]);
+            return;
+        }
+        target.SendMessage(sendParts[1], sendParts.Length > 2 ? sendParts[2] : null);
     }
 
     static string Tap(string path)
@@ -140,6 +141,10 @@ public static class Program
             if (root.activeInHierarchy)
             {
                 Describe(root.transform, 0, output, tappable);
+            }
+            else if (path != "")
+            {
+                output.AppendLine("not active: " + path);
             }
         }
         output.AppendLine("tappable:");

@@ -112,7 +112,14 @@ public static class SceneBuilder
                 SceneStandIn.Add<AppleCollectUI>(panel);
                 break;
             case "HowToPlayUI":
-                SceneStandIn.Add<HowToPlayUI>(panel);
+                // 第一页放 ok1Btn，第二页放 ok2Btn
+                var howToPlay = panel.AddComponent<HowToPlayUI>();
+                howToPlay.infoGroupA = new[] { SceneStandIn.Child(panel.transform, "infoGroupA0"), SceneStandIn.Child(panel.transform, "infoGroupA1") };
+                howToPlay.ok1Btn = SceneStandIn.Create<Button>("ok1Btn", howToPlay.infoGroupA[0].transform);
+                howToPlay.ok2Btn = SceneStandIn.Create<Button>("ok2Btn", howToPlay.infoGroupA[1].transform);
+                howToPlay.nextTimeGroup = SceneStandIn.Child(panel.transform, "nextTimeGroup");
+                howToPlay.nextTimeText = SceneStandIn.Create<Text>("nextTimeText", howToPlay.nextTimeGroup.transform);
+                SceneStandIn.Fill(howToPlay);
                 SceneStandIn.Child(panel.transform, "GuideMask");
                 break;
             case "ReceiveCompleteUI":

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -76,9 +77,8 @@ public class NutritionUI : MonoBehaviour
         normalUpBtnText.text = "普通提升" + (_params.progress * 100).ToString() + "%";
         progressText.text = (_params.progress * 100).ToString() + "%";
 
-        // The "before" value is a fixed 30.1, not read from _params, so the "after" text is 30.1
-        // plus the boost, e.g. 30.1 + 25 = 55.1.
-        var num = 30.1f;
+        // 提升前为该类苹果的平均成熟进度
+        var num = (float)Math.Round(GameMain.Instance.GetGameData().tree_fruit.First(x => x.mode == _params.UI_MODE).progress.Average() * 100, 1);
         beforeProgressText.text = num.ToString() + "%";
         afterProgressText.text = (num + _params.progress * 100).ToString() + "%";
 

@@ -280,7 +280,7 @@ public class SunCollectUI : MonoBehaviour
         //POST补发阳光
         var data = new CollectC2S()
         {
-            pos = "sun_collect",
+            pos = GetPosCollect(_uiParams.collectType),
             Ad_type = isRateReceive ? Constant.AdType.video : Constant.AdType.ordinary,
             index = _uiParams.sunIndex
         };

@@ -168,7 +168,13 @@ namespace UnityEngine
             do Frame(); while (Time.time < end - 1e-4f);
         }
 
-        public static void Frame(float dt = FrameTime)
+        public static void Frame(float dt = FrameTime) => Frame(null, dt);
+
+        /// <summary>
+        /// One frame; the player's input (a touch) is handled after the Start pass, as Unity's event
+        /// system handles it in its Update, so a panel shown last frame has started.
+        /// </summary>
+        public static void Frame(Action input, float dt = FrameTime)
         {
             Time.deltaTime = dt;
             Time.time += dt;
@@ -180,6 +186,7 @@ namespace UnityEngine
                 m._started = true;
                 Call(m, "Start");
             }
+            if (input != null) Guard(input);
 
             var messages = _nextFrame.ToArray();
             _nextFrame.Clear();
