@@ -65,6 +65,9 @@ public static class Program
             case "tap":
                 EngineLoop.Frame(() => output.AppendLine(Tap(rest)));
                 break;
+            case "drag":
+                EngineLoop.Frame(() => output.AppendLine(Drag(rest)));
+                break;
             case "wait":
                 EngineLoop.Run(float.Parse(rest));
                 break;
@@ -76,7 +79,7 @@ public static class Program
                 EngineLoop.Frame(() => Send(rest, output));
                 break;
             default:
-                output.AppendLine("commands: tap PATH | wait SECONDS | show [PATH] | send OBJECT METHOD [ARG] | quit");
+                output.AppendLine("commands: tap PATH | drag PATH | wait SECONDS | show [PATH] | send OBJECT METHOD [ARG] | quit");
                 EngineLoop.Frame();
                 break;
         }
@@ -93,6 +96,20 @@ public static class Program
             return;
         }
         target.SendMessage(sendParts[1], sendParts.Length > 2 ? sendParts[2] : null);
+    }
+
+    /// <summary>Drags the scroll view at PATH to its bottom and lets go.</summary>
+    static string Drag(string path)
+    {
+        var target = EngineLoop.FindPath(path);
+        var scrollRect = target == null ? null : target.GetComponent<ScrollRect>();
+        if (scrollRect == null || !target.activeInHierarchy)
+        {
+            return "no active scroll view at " + path;
+        }
+        scrollRect.verticalNormalizedPosition = 0;
+        ExecuteEvents.Execute(target, new PointerEventData(EventSystem.current), ExecuteEvents.endDragHandler);
+        return "dragged " + path;
     }
 
     static string Tap(string path)

@@ -80,10 +80,30 @@ public static class SceneBuilder
         switch (name)
         {
             case "WithdrawUI":
-                SceneStandIn.Add<CashUI>(panel);
+                var cash = panel.AddComponent<CashUI>();
+                cash.objCashCoupon = BuildCashPage<ContentCashCoupon, PadCashCoupon>(panel.transform, "objCashCoupon");
+                cash.objCashNormal = BuildCashPage<ContentCashNormal, PadCashNormal>(panel.transform, "objCashNormal");
+                SceneStandIn.Fill(cash);
+                break;
+            case "WXLoadingUI":
+                panel.AddComponent<WXLoadingUI>();
                 break;
             case "WithdrawalsRecordUI":
-                SceneStandIn.Add<WithdrawalsRecordUI>(panel);
+                var records = panel.AddComponent<WithdrawalsRecordUI>();
+                records.objRecordPanelA = new[] { "withdrawPanel", "goldPanel" }.Select(n =>
+                {
+                    var recordPanel = SceneStandIn.Child(panel.transform, n).AddComponent<WithdrawRecordPanel>();
+                    var scrollView = SceneStandIn.Child(recordPanel.transform, "scrollView");
+                    scrollView.AddComponent<WithdrawalsRecordPanelScrollView>();
+                    var scrollRect = scrollView.AddComponent<ScrollRect>();
+                    scrollRect.content = (RectTransform)SceneStandIn.Child(scrollView.transform, "content").transform;
+                    scrollRect.content.gameObject.AddComponent<VerticalLayoutGroup>();
+                    return recordPanel;
+                }).ToArray();
+                var recordItem = SceneStandIn.Create<WithdrawRecordItem>("prefabRecordItem", null, false);
+                records.prefabRecordItem = Prefab(recordItem).gameObject;
+                recordItem.gameObject.SetActive(true);
+                SceneStandIn.Fill(records);
                 break;
             case "LoadingUI":
                 SceneStandIn.Child(panel.transform, "progress").AddComponent<Slider>();
@@ -101,7 +121,7 @@ public static class SceneBuilder
                 SceneStandIn.Add<AccountCancellationUI>(panel);
                 break;
             case "FruitMarketUI":
-                SceneStandIn.Add<FruitMarketUI>(panel);
+                SceneStandIn.Add<FruitMarketUI>(panel).redSellApplePanel.appleType = Apple.AppleType.red;
                 break;
             case "SunCollectUI":
                 var sunCollect = panel.AddComponent<SunCollectUI>();
@@ -137,7 +157,13 @@ public static class SceneBuilder
                 SceneStandIn.Add<SignOutUI>(panel);
                 break;
             case "DailySignInUI":
-                SceneStandIn.Add<DailySignInUI>(panel);
+                var signIn = panel.AddComponent<DailySignInUI>();
+                signIn.signInItemGroup = SceneStandIn.Child(panel.transform, "signInItemGroup");
+                for (int i = 1; i <= 7; i++)
+                {
+                    SceneStandIn.Create<SignInItem>("signInItem" + i, signIn.signInItemGroup.transform);
+                }
+                SceneStandIn.Fill(signIn);
                 break;
             case "InsterRedEnvelopeUI":
                 SceneStandIn.Add<InsterRedEnvelopeUI>(panel);
@@ -157,6 +183,29 @@ public static class SceneBuilder
                 SceneStandIn.Add<NutritionCompleteUI>(panel);
                 break;
         }
+    }
+
+    /// <summary>A withdrawal page: the user's pad, and the cash pad with its list of items.</summary>
+    static GameObject BuildCashPage<TContent, TPad>(Transform panel, string name) where TContent : Component where TPad : Component
+    {
+        var page = Fitted(SceneStandIn.Child(panel, name).transform).gameObject;
+        var content = page.AddComponent<TContent>();
+        var userInfo = SceneStandIn.Child(page.transform, "objUserInfoPad").AddComponent<PadUserInfo>();
+        userInfo.objGoldInfo = Fitted(SceneStandIn.Child(userInfo.transform, "objGoldInfo").transform).gameObject;
+        SceneStandIn.Fill(userInfo);
+        var cashPad = Fitted(SceneStandIn.Child(page.transform, "objCashPad").transform).gameObject;
+        var pad = cashPad.AddComponent<TPad>();
+        var list = SceneStandIn.Child(cashPad.transform, "normalCashListObj");
+        for (int i = 0; i < 4; i++)
+        {
+            SceneStandIn.Create<CashItem>("cashItem" + i, list.transform);
+        }
+        typeof(TPad).GetField("normalCashListObj").SetValue(pad, list);
+        SceneStandIn.Fill(pad);
+        typeof(TContent).GetField("objUserInfoPad").SetValue(content, userInfo.gameObject);
+        typeof(TContent).GetField("objCashPad").SetValue(content, cashPad);
+        SceneStandIn.Fill(content);
+        return page;
     }
 
     static GameMain BuildMainScreen(GameObject canvas, GameObject menu, GameObject mask)

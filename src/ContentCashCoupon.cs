@@ -141,6 +141,7 @@ public class ContentCashCoupon : MonoBehaviour
                 }
             },
             cbFail: err =>{
+                GameCtrl.Instance.OpenToastUI(err, "", 3f);
             }
         ); 
     }

@@ -59,9 +59,8 @@ public class DailySignInUI : MonoBehaviour
                 }
                 else
                 {
-                    // If the first entry is unsigned and no ads remain, i - 1 is -1 and this
-                    // throws.
-                    return uiP.sign_list[i - 1].day;
+                    // 第一天未签且没有广告次数时，仍是第一天
+                    return uiP.sign_list[System.Math.Max(i - 1, 0)].day;
                 }
             }
         }

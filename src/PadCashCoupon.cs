@@ -85,6 +85,7 @@ public class PadCashCoupon : MonoBehaviour, IOnClickCashItem
                 info.money = item.amount;
                 info.gold = item.gold;
                 info.cashDesc = item.desc.Replace("\\n", "<br>").Replace("<br>","\n");
+                info.coupon = item.coupon;
                 _normalCashItemList[i].Init(info, this);
                 _normalCashItemList[i].gameObject.SetActive(true);
             }

@@ -11,8 +11,8 @@ public class WithdrawRecordPanel : MonoBehaviour
     public void Init()
     {
         rectTransform = transform.GetComponent<RectTransform>();
-        listContent = transform.GetComponentInChildren<VerticalLayoutGroup>().gameObject;
-        scrollRect = transform.GetComponentInChildren<ScrollRect>();
+        listContent = transform.GetComponentInChildren<VerticalLayoutGroup>(true).gameObject;
+        scrollRect = transform.GetComponentInChildren<ScrollRect>(true);
         // isSimple is true only when "My" appears after the first character of the name.
         isSimple = name.IndexOf("My") > 0;
     }

@@ -65,7 +65,11 @@ public class WithdrawalsRecordDataManager
         _dataA[index].Clear();
         _dataA[index].AddRange(res);
 
-        EventBus.GetInstance().Emit(EventDef.LOAD_WITHDRAW_RECORD_DATA_SUCCESS, _dataA[index].ToArray());
+        // 只画到请求它的标签页；已切走的标签页回来时从缓存画
+        if (index == (int)WithdrawalsRecordUI.GetInstance().RECORD_STATUS)
+        {
+            EventBus.GetInstance().Emit(EventDef.LOAD_WITHDRAW_RECORD_DATA_SUCCESS, _dataA[index].ToArray());
+        }
     }
 
     private string GetUrl(WithdrawalsRecordUI.RecordStatus rs)

@@ -169,7 +169,7 @@ public class WithdrawalsRecordUI : MonoBehaviour
         Debug.Log("---------InitItemsUI");
         // CreateItemUI has already matched the child count to data.Length, so every index has an
         // item.
-        var itemsUI = listObj.transform.GetComponentsInChildren<WithdrawRecordItem>();
+        var itemsUI = listObj.transform.GetComponentsInChildren<WithdrawRecordItem>(true);
         for (var i = 0; i < data.Length; i++)
         {
             itemsUI[i].Init(data[i], RECORD_STATUS);

@@ -37,8 +37,8 @@ public class StartTests
             Assert.True(TestGame.Find("MainCanvas/HowToPlayUI").activeSelf);
             Assert.Contains("[server] game/tutorial/finish", game.TakeOutput());
             game.Run("wait 5");
-            game.Run("tap MainCanvas/HowToPlayUI/infoGroupA0/ok1Btn");
-            game.Run("tap MainCanvas/HowToPlayUI/infoGroupA1/ok2Btn");
+            game.Tap("MainCanvas/HowToPlayUI/infoGroupA0/ok1Btn");
+            game.Tap("MainCanvas/HowToPlayUI/infoGroupA1/ok2Btn");
 
             game.Start();
             Assert.False(TestGame.Find("MainCanvas/HowToPlayUI").activeSelf);

@@ -73,12 +73,25 @@ public sealed class TestGame : IDisposable
     /// <summary>Starts the game and lets the start's requests be answered.</summary>
     public GameMain Start(float seconds = 1)
     {
+        // A new start is a new process: the game's static singletons start empty.
+        foreach (var type in new[] { typeof(EventBus), typeof(CashDataManager), typeof(WithdrawalsRecordDataManager) })
+        {
+            type.GetField("_instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+        }
         var gameMain = Program.Start(ServerDir, DeviceFile);
         EngineLoop.Run(seconds);
         return gameMain;
     }
 
     public string Run(string command) => Program.Run(command);
+
+    /// <summary>Taps, then runs a few frames so the device's and server's answers arrive.</summary>
+    public string Tap(string path)
+    {
+        var output = Program.Run("tap " + path);
+        EngineLoop.Run(0.1f);
+        return output;
+    }
 
     /// <summary>What the device and server stand-ins printed since the last call.</summary>
     public string TakeOutput()

@@ -14,13 +14,13 @@ public class TreeTests
         using (var game = new TestGame())
         {
             var gameMain = game.Start();
-            game.Run("tap " + Tree + "Apple map id 3");
+            game.Tap(Tree + "Apple map id 3");
             Assert.False(TestGame.Find("MainCanvas/AppleCollectUI").activeSelf);
 
-            game.Run("tap " + Tree + "Apple map id 2");
+            game.Tap(Tree + "Apple map id 2");
             Assert.Equal("appleIconSA1", TestGame.Find("MainCanvas/AppleCollectUI/appleIcon").GetComponent<UnityEngine.UI.Image>().sprite.name);
             game.TakeOutput();
-            game.Run("tap MainCanvas/AppleCollectUI/rewardBtn");
+            game.Tap("MainCanvas/AppleCollectUI/rewardBtn");
             var output = game.TakeOutput();
             Assert.Contains("[server] game/fruit/gain {\"index\":0,\"mode\":\"red\"}", output);
             Assert.Contains("hideFlowAd apple_collect", output);
@@ -38,8 +38,8 @@ public class TreeTests
         {
             game.SetServer("game/fruit/gain", new JObject { ["code"] = 1, ["msg"] = "苹果还没熟" });
             game.Start();
-            game.Run("tap " + Tree + "Apple map id 2");
-            game.Run("tap MainCanvas/AppleCollectUI/rewardBtn");
+            game.Tap(Tree + "Apple map id 2");
+            game.Tap("MainCanvas/AppleCollectUI/rewardBtn");
             Assert.True(TestGame.Find("MainCanvas/AppleCollectUI").activeSelf);
             Assert.Equal("苹果还没熟", TestGame.Text("MainCanvas/toastUIPrf(Clone)/textContent"));
         }
@@ -51,15 +51,14 @@ public class TreeTests
         using (var game = new TestGame())
         {
             var gameMain = game.Start();
-            game.Run("tap " + Menu + "sunHeapBtn");
+            game.Tap(Menu + "sunHeapBtn");
             Assert.Equal("x 8", TestGame.Text("MainCanvas/SunCollectUI/textCollectNum"));
             Assert.False(TestGame.Find("MainCanvas/SunCollectUI/btnClose").activeSelf);
             game.Run("wait 3");
             Assert.True(TestGame.Find("MainCanvas/SunCollectUI/btnRewardFree").activeSelf);
             game.TakeOutput();
 
-            game.Run("tap MainCanvas/SunCollectUI/btnRewardAd");
-            game.Run("wait 0.1");
+            game.Tap("MainCanvas/SunCollectUI/btnRewardAd");
             var output = game.TakeOutput();
             Assert.Contains("showReward", output);
             Assert.Contains("[server] game/sun/collect {\"pos\":\"sun_collect\",\"index\":0,\"ad_type\":\"video\",\"ecpm\":35.5", output);
@@ -67,7 +66,7 @@ public class TreeTests
             game.Run("wait 6");
             Assert.Equal(Fruit.GrowState.MEDIUM, gameMain.GetApple(0).GROW_STATE);
             Assert.Contains("全部金苹果提升了<size=50><color=#ff4343>10%", TestGame.Text("MainCanvas/NutritionCompleteUI/infoText"));
-            game.Run("tap MainCanvas/NutritionCompleteUI/okBtn");
+            game.Tap("MainCanvas/NutritionCompleteUI/okBtn");
             Assert.Contains("showPopEcpmTask", game.TakeOutput());
             Assert.False(TestGame.Find(Menu + "sunHeapBtn").activeSelf);
         }
@@ -82,11 +81,10 @@ public class TreeTests
             info["data"]["sun_fall"] = new JArray(0, 5);
             game.SetServer("game/info", info);
             game.Start();
-            game.Run("tap " + Menu + "sunHeapBtn");
+            game.Tap(Menu + "sunHeapBtn");
             game.Run("wait 3");
             game.TakeOutput();
-            game.Run("tap MainCanvas/SunCollectUI/btnRewardFree");
-            game.Run("wait 0.1");
+            game.Tap("MainCanvas/SunCollectUI/btnRewardFree");
             Assert.Contains("[server] game/sun/gain {\"pos\":\"sun_gain\",\"index\":1,\"ad_type\":\"ordinary\"", game.TakeOutput());
         }
     }
@@ -97,19 +95,19 @@ public class TreeTests
         using (var game = new TestGame())
         {
             var gameMain = game.Start();
-            game.Run("tap " + Menu + "goldenNutritionBtn");
+            game.Tap(Menu + "goldenNutritionBtn");
             Assert.Equal("今日提升剩余3次", TestGame.Text("MainCanvas/NutritionUI/timesText"));
             Assert.Equal("55.6%", TestGame.Text("MainCanvas/NutritionUI/beforeProgressText"));
             Assert.Equal("60.6%", TestGame.Text("MainCanvas/NutritionUI/afterProgressText"));
             game.TakeOutput();
 
-            game.Run("tap MainCanvas/NutritionUI/normalUpBtn");
+            game.Tap("MainCanvas/NutritionUI/normalUpBtn");
             Assert.Contains("[server] game/growthfluid {\"pos\":\"growth_fluid_golden\",\"mode\":\"golden\",\"ad_type\":\"normal\"", game.TakeOutput());
             Assert.False(TestGame.Find("MainCanvas/NutritionUI").activeSelf);
             Assert.True(gameMain.IsNutritionSuccess);
             game.Run("wait 8");
             Assert.Equal("全部金苹果提升了<size=50><color=#ff4343>25%</color></size>", TestGame.Text("MainCanvas/NutritionCompleteUI/infoText"));
-            game.Run("tap MainCanvas/NutritionCompleteUI/okBtn");
+            game.Tap("MainCanvas/NutritionCompleteUI/okBtn");
             Assert.Contains("showPopEcpmTask", game.TakeOutput());
             Assert.Equal("今日剩余<size=32>2</size>次", TestGame.Text(Menu + "goldenNutritionBtn/infoText"));
             Assert.False(gameMain.IsNutritionSuccess);
@@ -127,11 +125,11 @@ public class TreeTests
             game.SetServer("game/info", info);
             game.Start();
 
-            game.Run("tap " + Menu + "goldenNutritionBtn");
+            game.Tap(Menu + "goldenNutritionBtn");
             Assert.Equal("金苹果全部成熟,请及时收获", TestGame.Text("MainCanvas/toastUIPrf(Clone)/textContent"));
             Assert.False(TestGame.Find("MainCanvas/NutritionUI").activeSelf);
             Assert.Equal("今日已用完", TestGame.Text(Menu + "redNutritionBtn/infoText"));
-            Assert.Contains("not interactable", game.Run("tap " + Menu + "redNutritionBtn"));
+            Assert.Contains("not interactable", game.Tap(Menu + "redNutritionBtn"));
 
             info["data"]["growth_fluid"][1]["count"] = 2;
             info["data"]["growth_fluid"][1]["left_second"] = 65;
@@ -140,7 +138,7 @@ public class TreeTests
             Assert.Equal("01:04", TestGame.Text(Menu + "redNutritionBtn/timerText"));
             game.Run("wait 65");
             Assert.False(TestGame.Find(Menu + "redNutritionBtn/timerText").activeSelf);
-            game.Run("tap " + Menu + "redNutritionBtn");
+            game.Tap(Menu + "redNutritionBtn");
             Assert.True(TestGame.Find("MainCanvas/NutritionUI").activeSelf);
         }
     }
@@ -153,10 +151,10 @@ public class TreeTests
             var gameMain = game.Start();
             Assert.Equal(gameMain.GetApple(5).transform.position, TestGame.Find("MainCanvas/HowToPlayUI/appleArrow").transform.position);
             game.Run("wait 4");
-            Assert.Contains("not active", game.Run("tap MainCanvas/HowToPlayUI/infoGroupA0/ok1Btn"));
+            Assert.Contains("not active", game.Tap("MainCanvas/HowToPlayUI/infoGroupA0/ok1Btn"));
             game.Run("wait 1");
-            game.Run("tap MainCanvas/HowToPlayUI/infoGroupA0/ok1Btn");
-            game.Run("tap MainCanvas/HowToPlayUI/infoGroupA1/ok2Btn");
+            game.Tap("MainCanvas/HowToPlayUI/infoGroupA0/ok1Btn");
+            game.Tap("MainCanvas/HowToPlayUI/infoGroupA1/ok2Btn");
             Assert.False(TestGame.Find("MainCanvas/HowToPlayUI").activeSelf);
             Assert.False(TestGame.Find("MainCanvas/HowToPlayUI/GuideMask").activeSelf);
             Assert.Equal(HelpUI.HelpState.HelpOver, HelpUI.StepNum);
@@ -169,14 +167,14 @@ public class TreeTests
         using (var game = new TestGame())
         {
             game.Start();
-            game.Run("tap " + Menu + "withdrawBtn");
-            game.Run("tap MainCanvas/WithdrawUI/btnSettings");
-            game.Run("tap MainCanvas/SettingUI/aboutBtn");
+            game.Tap(Menu + "withdrawBtn");
+            game.Tap("MainCanvas/WithdrawUI/btnSettings");
+            game.Tap("MainCanvas/SettingUI/aboutBtn");
             Assert.False(TestGame.Find("MainCanvas/WithdrawUI").activeSelf);
             Assert.False(TestGame.Find("MainCanvas/SettingUI").activeSelf);
             Assert.False(TestGame.Find("MainCanvas/HowToPlayUI/nextTimeGroup").activeSelf);
-            game.Run("tap MainCanvas/HowToPlayUI/infoGroupA0/ok1Btn");
-            game.Run("tap MainCanvas/HowToPlayUI/infoGroupA1/ok2Btn");
+            game.Tap("MainCanvas/HowToPlayUI/infoGroupA0/ok1Btn");
+            game.Tap("MainCanvas/HowToPlayUI/infoGroupA1/ok2Btn");
             Assert.False(TestGame.Find("MainCanvas/HowToPlayUI").activeSelf);
             Assert.NotEqual(HelpUI.HelpState.HelpStep1, HelpUI.StepNum);
         }

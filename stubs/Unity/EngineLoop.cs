@@ -179,6 +179,9 @@ namespace UnityEngine
             Time.deltaTime = dt;
             Time.time += dt;
             Time.frameCount++;
+            // What arrived before this frame; answers to this frame's requests come next frame.
+            var messages = _nextFrame.ToArray();
+            _nextFrame.Clear();
 
             foreach (var m in _behaviours.ToArray())
             {
@@ -187,9 +190,6 @@ namespace UnityEngine
                 Call(m, "Start");
             }
             if (input != null) Guard(input);
-
-            var messages = _nextFrame.ToArray();
-            _nextFrame.Clear();
             foreach (var a in messages) Guard(a);
             foreach (var m in _behaviours.ToArray())
                 if (m._started && m.isActiveAndEnabled) Call(m, "Update");

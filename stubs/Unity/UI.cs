@@ -129,7 +129,19 @@ namespace UnityEngine.UI
         public bool horizontal;
         public bool vertical = true;
         public ScrollRectEvent onValueChanged = new ScrollRectEvent();
-        public float verticalNormalizedPosition = 1;
+        [SerializeField] float m_VerticalNormalizedPosition = 1;
+
+        public float verticalNormalizedPosition
+        {
+            get => m_VerticalNormalizedPosition;
+            set
+            {
+                if (m_VerticalNormalizedPosition == value) return;
+                m_VerticalNormalizedPosition = value;
+                onValueChanged.Invoke(new Vector2(horizontalNormalizedPosition, value));
+            }
+        }
+
         public float horizontalNormalizedPosition;
         public Vector2 velocity;
 
