@@ -21,6 +21,11 @@ public class InsterREBtn : MonoBehaviour
 
     void Start()
     {
+        transform.GetComponent<Button>().onClick.AddListener(OnClickBtn);
+    }
+    void OnClickBtn()
+    {
+        GameCtrl.Instance.OpenInsterRedEnvelopeUI(this);
     }
 
     void Show()

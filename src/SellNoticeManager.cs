@@ -87,9 +87,13 @@ public class SellNoticeManager : MonoBehaviour
     /// </summary>
     public void ShowSellNotices(int showCount, SellNoticeItem[] items, int index, float intervalTime)
     {
-        // An empty list also triggers a reload, so a server that keeps returning no other players'
-        // sales is polled again at once.
-        if (items == null || index >= items.Length || showCount == 0 || items.Length == 0)
+        // 没有其他玩家的记录时，隔一段时间再取
+        if (items == null || items.Length == 0)
+        {
+            LeanTween.delayedCall(gameObject, intervalTime, LoadSellNoticeData);
+            return;
+        }
+        if (index >= items.Length || showCount == 0)
         {
             LoadSellNoticeData();
             return;
@@ -99,8 +103,7 @@ public class SellNoticeManager : MonoBehaviour
         SellNoticeItem item = items[index];
         string name = UnityWebRequest.UnEscapeURL(item.name.ToString() ?? "", Encoding.UTF8);
 
-        // This overwrites the unescaped name, so only NameFormat's result is shown.
-        name = Constant.NameFormat(item.name);
+        name = Constant.NameFormat(name);
 
         switch (item.mode)
         {

@@ -17,10 +17,11 @@ namespace AndroidSide
         }
 
         /// <summary>Prints the request and returns the envelope, or throws when the route has no file.</summary>
-        public JObject Handle(string routePath, JToken paramsData)
+        public JObject Handle(string routePath, string logicApi, JToken paramsData)
         {
             string route = routePath.Split('?')[0];
-            Console.WriteLine($"[server] {route} {paramsData?.ToString(Newtonsoft.Json.Formatting.None) ?? "null"}");
+            string api = string.IsNullOrEmpty(logicApi) ? "" : $" ({logicApi})";
+            Console.WriteLine($"[server] {route}{api} {paramsData?.ToString(Newtonsoft.Json.Formatting.None) ?? "null"}");
             var file = Path.Combine(_folder, route + ".json");
             if (!File.Exists(file)) throw new FileNotFoundException($"no server answer for route {route}");
             return JObject.Parse(File.ReadAllText(file));

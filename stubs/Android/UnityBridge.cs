@@ -76,7 +76,7 @@ namespace AndroidSide
                     JObject envelope;
                     try
                     {
-                        envelope = _server.Handle((string)msg["route_path"], msg["params_data"]);
+                        envelope = _server.Handle((string)msg["route_path"], (string)msg["logic_api"], msg["params_data"]);
                     }
                     catch (Exception e)
                     {

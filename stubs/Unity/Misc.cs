@@ -200,8 +200,14 @@ namespace UnityEngine
         public Color[] GetPixels() => _pixels.Select(p => (Color)p).ToArray();
         public void SetPixels(Color[] colors) => SetPixels32(colors.Select(c => (Color32)c).ToArray());
 
-        public Color GetPixelBilinear(float u, float v) =>
-            GetPixel(Mathf.FloorToInt(u * width), Mathf.FloorToInt(v * height));
+        public Color GetPixelBilinear(float u, float v)
+        {
+            float x = u * width - 0.5f, y = v * height - 0.5f;
+            int x0 = Mathf.FloorToInt(x), y0 = Mathf.FloorToInt(y);
+            float fx = x - x0, fy = y - y0;
+            Color Lerp(Color a, Color b, float t) => new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
+            return Lerp(Lerp(GetPixel(x0, y0), GetPixel(x0 + 1, y0), fx), Lerp(GetPixel(x0, y0 + 1), GetPixel(x0 + 1, y0 + 1), fx), fy);
+        }
 
         public void Apply() { }
 
