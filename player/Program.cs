@@ -187,7 +187,9 @@ public static class Program
                 case Fruit fruit:
                     line.Append($" ({fruit.GROW_STATE})");
                     break;
-                case Button button when button.enabled && button.interactable:
+                case Button button when !button.enabled || !button.interactable:
+                    break;
+                case IPointerClickHandler _:
                     tappable.AppendLine("  " + t.GetPath());
                     break;
             }

@@ -63,12 +63,17 @@ public class MoneyTests
     {
         using (var game = new TestGame())
         {
+            var avatar = new Texture2D(3, 2);
+            var file = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(game.DeviceFile), "avatar.png");
+            System.IO.File.WriteAllBytes(file, avatar.EncodeToPNG());
+            game.SetDevice("avatar", new System.Uri(file).AbsoluteUri);
             game.Start();
             game.Tap(Menu + "withdrawBtn");
             Assert.Equal("果园主人", TestGame.Text(Coupon + "objUserInfoPad/textUserName"));
             Assert.Equal("10000金币", TestGame.Text(Coupon + "objUserInfoPad/textGold"));
             Assert.Equal("1.00元", TestGame.Text(Coupon + "objUserInfoPad/textMoney"));
             Assert.Equal("10000金币=1元", TestGame.Text(Coupon + "objUserInfoPad/textMoneyDesc"));
+            Assert.Equal(3, TestGame.Find(Coupon + "objUserInfoPad/imgAvatar").GetComponent<Image>().sprite.texture.width);
             Assert.Equal("5元", TestGame.Text(Coupon + "objCashPad/normalCashListObj/cashItem2/textMoney"));
             game.Tap(Coupon + "objCashPad/normalCashListObj/cashItem2/btnCash");
             Assert.Equal("金币不足", TestGame.Text(Toast));

@@ -88,6 +88,9 @@ namespace AndroidSide
                 case "showReward":
                 case "showFullVideoAd":
                     Print($"{action} {msg["params_data"]?.ToString(Formatting.None)}: watched to the end");
+                    // The ad takes the screen, so the game loses focus until it ends.
+                    EngineLoop.ApplicationFocus(false);
+                    EngineLoop.NextFrame(() => EngineLoop.ApplicationFocus(true));
                     Answer(handler, new { is_complete = true, settings.ecpm, settings.ad_platform, settings.sub_ad_platform, plan = "stand_in", group = "stand_in" });
                     return;
                 case "isShowClickEcpmButton":

@@ -41,10 +41,10 @@ namespace UnityEngine
 
         internal static void AddRoot(GameObject g)
         {
-            if (!_roots.Contains(g)) _roots.Add(g);
+            if (!_roots.Exists(r => ReferenceEquals(r, g))) _roots.Add(g);
         }
 
-        internal static void RemoveRoot(GameObject g) => _roots.Remove(g);
+        internal static void RemoveRoot(GameObject g) => _roots.RemoveAll(r => ReferenceEquals(r, g));
 
         public static IEnumerable<GameObject> AllGameObjects()
         {
@@ -116,7 +116,7 @@ namespace UnityEngine
 
         static void Deactivate(MonoBehaviour m)
         {
-            _coroutines.RemoveAll(c => c.owner == m);
+            _coroutines.RemoveAll(c => ReferenceEquals(c.owner, m));
             Call(m, "OnDisable");
         }
 
@@ -246,7 +246,7 @@ namespace UnityEngine
                     Call(m, "OnDestroy");
                 }
                 c._destroyed = true;
-                c.gameObject._components.Remove(c);
+                c.gameObject._components.RemoveAll(x => ReferenceEquals(x, c));
                 Forget(c);
             }
             else
@@ -270,9 +270,10 @@ namespace UnityEngine
         static void Forget(Component c)
         {
             if (!(c is MonoBehaviour m)) return;
-            _behaviours.Remove(m);
-            _coroutines.RemoveAll(x => x.owner == m);
-            _invokes.RemoveAll(x => x.owner == m);
+            // Destroyed objects all compare equal to null, so these match by reference.
+            _behaviours.RemoveAll(x => ReferenceEquals(x, m));
+            _coroutines.RemoveAll(x => ReferenceEquals(x.owner, m));
+            _invokes.RemoveAll(x => ReferenceEquals(x.owner, m));
         }
 
         internal static void Invoke(MonoBehaviour m, string method, float time) => _invokes.Add((m, method, Time.time + time));

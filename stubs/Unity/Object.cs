@@ -271,7 +271,7 @@ namespace UnityEngine
             bool was = gameObject.activeInHierarchy;
             var pos = position;
             var rot = rotation;
-            if (_parent != null) _parent._children.Remove(this);
+            if (_parent != null) _parent._children.RemoveAll(c => ReferenceEquals(c, this));
             else EngineLoop.RemoveRoot(gameObject);
             _parent = newParent;
             if (_parent != null) _parent._children.Add(this);
@@ -292,7 +292,7 @@ namespace UnityEngine
 
         internal void Detach()
         {
-            if (_parent != null) _parent._children.Remove(this);
+            if (_parent != null) _parent._children.RemoveAll(c => ReferenceEquals(c, this));
             else EngineLoop.RemoveRoot(gameObject);
             _parent = null;
         }
@@ -316,7 +316,7 @@ namespace UnityEngine
         {
             if (_parent == null) return;
             var list = _parent._children;
-            list.Remove(this);
+            list.RemoveAll(c => ReferenceEquals(c, this));
             list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
         }
 
