@@ -26,7 +26,6 @@ public class LTDescr
     public LTDescr setDelay(float delay) { this.delay = delay; return this; }
     public LTDescr setRepeat(int repeat) { loops = repeat; return this; }
     public LTDescr setLoopClamp() { loops = -1; return this; }
-    public LTDescr setEaseLinear() { ease = t => t; return this; }
     public LTDescr setEaseInSine() { ease = t => 1 - (float)Math.Cos(t * Math.PI / 2); return this; }
     public LTDescr setEaseOutSine() { ease = t => (float)Math.Sin(t * Math.PI / 2); return this; }
     public LTDescr setEaseInOutSine() { ease = t => -((float)Math.Cos(Math.PI * t) - 1) / 2; return this; }
@@ -90,8 +89,6 @@ public static class LeanTween
     }
 
     public static void cancel(GameObject gameObject) => _tweens.RemoveAll(d => ReferenceEquals(d.target, gameObject));
-
-    public static bool isTweening(GameObject gameObject) => _tweens.Exists(d => ReferenceEquals(d.target, gameObject));
 
     public static LTDescr delayedCall(float delayTime, Action callback) => delayedCall(null, delayTime, callback);
 

@@ -13,11 +13,7 @@ namespace UnityEngine
     {
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime => deltaTime;
-        public static float unscaledTime => time;
-        public static float realtimeSinceStartup => time;
         public static int frameCount { get; internal set; }
-        public static float timeScale { get; set; } = 1;
     }
 
     public static class EngineLoop
@@ -281,8 +277,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour m, string method) =>
             _invokes.RemoveAll(x => x.owner == m && (method == null || x.method == method));
 
-        internal static bool IsInvoking(MonoBehaviour m, string method) => _invokes.Any(x => x.owner == m && x.method == method);
-
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             var c = new Coroutine { owner = owner };
@@ -290,18 +284,6 @@ namespace UnityEngine
             _coroutines.Add(c);
             Step(c);
             return c;
-        }
-
-        internal static void StopCoroutine(Coroutine c)
-        {
-            if (c == null) return;
-            _coroutines.Remove(c);
-            c.done = true;
-        }
-
-        internal static void StopCoroutines(MonoBehaviour m)
-        {
-            foreach (var c in _coroutines.Where(x => x.owner == m).ToArray()) StopCoroutine(c);
         }
 
         /// <summary>Moves a coroutine on when what it waits for is over.</summary>
@@ -353,7 +335,6 @@ namespace UnityEngine
                 case WaitForSeconds _: return Time.time >= _until - 1e-4f;
                 case Coroutine other: return other.done;
                 case AsyncOperation op: return op.isDone;
-                case CustomYieldInstruction y: return !y.keepWaiting;
                 default: return true;
             }
         }
@@ -366,11 +347,6 @@ namespace UnityEngine
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-    public abstract class CustomYieldInstruction
-    {
-        public abstract bool keepWaiting { get; }
-    }
 
     public class AsyncOperation : YieldInstruction
     {

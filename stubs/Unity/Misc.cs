@@ -17,12 +17,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class HideInInspector : Attribute { }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HeaderAttribute : Attribute
-    {
-        public HeaderAttribute(string header) { }
-    }
-
     public static class Debug
     {
         /// <summary>Where the game's logs go; the player sends them to stderr.</summary>
@@ -91,43 +85,16 @@ namespace UnityEngine
         public static void Save() => File.WriteAllText(_path, JsonConvert.SerializeObject(Values, Formatting.Indented));
         public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var v) ? v.Value<int>() : defaultValue;
         public static void SetInt(string key, int value) => Set(key, value);
-        public static float GetFloat(string key, float defaultValue = 0) => Values.TryGetValue(key, out var v) ? v.Value<float>() : defaultValue;
-        public static void SetFloat(string key, float value) => Set(key, value);
-        public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) ? v.Value<string>() : defaultValue;
-        public static void SetString(string key, string value) => Set(key, value);
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-
-        public static void DeleteKey(string key)
-        {
-            Values.Remove(key);
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
-        }
     }
 
     public static class JsonUtility
     {
         public static T FromJson<T>(string json) => JsonConvert.DeserializeObject<T>(json);
-        public static string ToJson(object obj, bool prettyPrint = false) =>
-            JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None);
     }
 
     public static class LayerMask
     {
         public static int NameToLayer(string layerName) => layerName == "UI" ? 5 : layerName == "Default" ? 0 : -1;
-    }
-
-    public enum RuntimePlatform { Android, LinuxPlayer }
-
-    public static class Application
-    {
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-        public static string persistentDataPath => Directory.GetCurrentDirectory();
     }
 
     public static class ScreenCapture
@@ -136,10 +103,9 @@ namespace UnityEngine
         public static void CaptureScreenshot(string filename) => Debug.Log("CaptureScreenshot: no screen to capture " + filename);
     }
 
-    public class AssetBundle : Object
-    {
-        public void Unload(bool unloadAllLoadedObjects) => _destroyed = true;
-    }
+
+
+    public class AssetBundle : Object { }
 
     public class Sprite : Object
     {
@@ -197,8 +163,6 @@ namespace UnityEngine
 
         public Color GetPixel(int x, int y) => _pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
         public void SetPixel(int x, int y, Color color) => _pixels[y * width + x] = color;
-        public Color[] GetPixels() => _pixels.Select(p => (Color)p).ToArray();
-        public void SetPixels(Color[] colors) => SetPixels32(colors.Select(c => (Color32)c).ToArray());
 
         public Color GetPixelBilinear(float u, float v)
         {

@@ -61,8 +61,6 @@ namespace UnityEngine
 
         public static void DestroyImmediate(Object obj) => EngineLoop.DestroyNow(obj);
 
-        public static void DontDestroyOnLoad(Object obj) { }
-
         public static T FindObjectOfType<T>() where T : Object =>
             EngineLoop.AllGameObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).FirstOrDefault();
     }
@@ -131,8 +129,6 @@ namespace UnityEngine
         public T[] GetComponents<T>() => transform.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => transform.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => transform.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => transform.GetComponentInParent<T>();
-        public bool TryGetComponent<T>(out T component) => (component = GetComponent<T>()) != null;
 
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) =>
             transform.SendMessage(methodName, value, options);
@@ -181,16 +177,6 @@ namespace UnityEngine
             foreach (var child in t._children.ToArray()) Collect(child, includeInactive, list);
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (var t = transform; t != null; t = t.parent)
-            {
-                var c = t.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default;
-        }
-
         /// <summary>Calls the named method on every script of this object, as Unity's SendMessage does.</summary>
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
@@ -232,12 +218,9 @@ namespace UnityEngine
         internal bool _started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => EngineLoop.StartCoroutine(this, routine);
-        public void StopCoroutine(Coroutine routine) => EngineLoop.StopCoroutine(routine);
-        public void StopAllCoroutines() => EngineLoop.StopCoroutines(this);
         public void Invoke(string methodName, float time) => EngineLoop.Invoke(this, methodName, time);
         public void CancelInvoke() => EngineLoop.CancelInvoke(this, null);
         public void CancelInvoke(string methodName) => EngineLoop.CancelInvoke(this, methodName);
-        public bool IsInvoking(string methodName) => EngineLoop.IsInvoking(this, methodName);
         public static void print(object message) => Debug.Log(message);
     }
 
@@ -320,16 +303,6 @@ namespace UnityEngine
             list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
         }
 
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-
-        public bool IsChildOf(Transform t)
-        {
-            for (var p = this; p != null; p = p._parent)
-                if (p == t) return true;
-            return false;
-        }
-
         public Vector3 TransformPoint(Vector3 p)
         {
             var local = localRotation * Vector3.Scale(localScale, p) + localPosition;
@@ -357,19 +330,7 @@ namespace UnityEngine
             set => localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
         }
 
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-
-        public Vector3 lossyScale => _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale);
-
-        public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
-
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            var q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
-        }
 
         public IEnumerator GetEnumerator() => _children.ToList().GetEnumerator();
 
@@ -381,8 +342,6 @@ namespace UnityEngine
     {
         public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
         public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
 
         public Vector2 anchoredPosition
         {
@@ -391,11 +350,6 @@ namespace UnityEngine
         }
 
         public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
-
-        public void SetSizeWithCurrentAnchors(Axis axis, float size) =>
-            sizeDelta = axis == Axis.Horizontal ? new Vector2(size, sizeDelta.y) : new Vector2(sizeDelta.x, size);
-
-        public enum Axis { Horizontal, Vertical }
     }
 
     /// <summary>Copies a tree of objects with their components, as Unity's Instantiate does.</summary>
@@ -431,8 +385,6 @@ namespace UnityEngine
                 var dr = (RectTransform)dst.AddComponent(typeof(RectTransform));
                 dr.sizeDelta = sr.sizeDelta;
                 dr.pivot = sr.pivot;
-                dr.anchorMin = sr.anchorMin;
-                dr.anchorMax = sr.anchorMax;
             }
             dst.transform.CopyTransform(src.transform);
             map[src.transform] = dst.transform;

@@ -36,11 +36,6 @@ namespace UnityEngine.UI
         }
     }
 
-    public class RawImage : MaskableGraphic
-    {
-        public Texture texture;
-    }
-
     public class Text : MaskableGraphic
     {
         public string text = "";
@@ -79,24 +74,6 @@ namespace UnityEngine.UI
         public void OnPointerClick(PointerEventData eventData)
         {
             if (IsInteractable()) m_OnClick.Invoke();
-        }
-    }
-
-    public class Toggle : Selectable
-    {
-        public class ToggleEvent : UnityEvent<bool> { }
-        public ToggleEvent onValueChanged = new ToggleEvent();
-        [SerializeField] bool m_IsOn;
-
-        public bool isOn
-        {
-            get => m_IsOn;
-            set
-            {
-                if (m_IsOn == value) return;
-                m_IsOn = value;
-                onValueChanged.Invoke(value);
-            }
         }
     }
 
@@ -160,12 +137,8 @@ namespace UnityEngine.UI
         public void SetLayoutVertical() { }
     }
 
-    public class LayoutGroup : UIBehaviour { }
-    public class HorizontalLayoutGroup : LayoutGroup { }
-    public class VerticalLayoutGroup : LayoutGroup { }
-    public class GridLayoutGroup : LayoutGroup { }
-    public class LayoutElement : UIBehaviour { }
-    public class Mask : UIBehaviour { }
+
+    public class VerticalLayoutGroup : UIBehaviour { }
 
     public static class LayoutRebuilder
     {
@@ -184,8 +157,6 @@ namespace UnityEngine
         public bool interactable = true;
         public bool blocksRaycasts = true;
     }
-
-    public sealed class Canvas : Behaviour { }
 
     public class Animator : Behaviour
     {
