@@ -105,12 +105,18 @@ public class TreeTests
             Assert.Contains("[server] game/growthfluid {\"pos\":\"growth_fluid_golden\",\"mode\":\"golden\",\"ad_type\":\"normal\"", game.TakeOutput());
             Assert.False(TestGame.Find("MainCanvas/NutritionUI").activeSelf);
             Assert.True(gameMain.IsNutritionSuccess);
+            Assert.True(TestGame.Find("AudioCtrl").GetComponent<AudioSource>().isPlaying);
             game.Run("wait 8");
             Assert.Equal("全部金苹果提升了<size=50><color=#ff4343>25%</color></size>", TestGame.Text("MainCanvas/NutritionCompleteUI/infoText"));
             game.Tap("MainCanvas/NutritionCompleteUI/okBtn");
             Assert.Contains("showPopEcpmTask", game.TakeOutput());
             Assert.Equal("今日剩余<size=32>2</size>次", TestGame.Text(Menu + "goldenNutritionBtn/infoText"));
             Assert.False(gameMain.IsNutritionSuccess);
+
+            game.Run("send SentManager CloseAudio");
+            game.Tap(Menu + "goldenNutritionBtn");
+            game.Tap("MainCanvas/NutritionUI/normalUpBtn");
+            Assert.False(TestGame.Find("AudioCtrl").GetComponent<AudioSource>().isPlaying);
         }
     }
 
