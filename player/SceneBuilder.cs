@@ -85,9 +85,6 @@ public static class SceneBuilder
                 cash.objCashNormal = BuildCashPage<ContentCashNormal, PadCashNormal>(panel.transform, "objCashNormal");
                 SceneStandIn.Fill(cash);
                 break;
-            case "WXLoadingUI":
-                panel.AddComponent<WXLoadingUI>();
-                break;
             case "WithdrawalsRecordUI":
                 var records = panel.AddComponent<WithdrawalsRecordUI>();
                 records.objRecordPanelA = new[] { "withdrawPanel", "goldPanel" }.Select(n =>
@@ -108,18 +105,6 @@ public static class SceneBuilder
             case "LoadingUI":
                 SceneStandIn.Child(panel.transform, "progress").AddComponent<Slider>();
                 break;
-            case "SettingUI":
-                SceneStandIn.Add<SettingUI>(panel);
-                break;
-            case "UserAgreementUI":
-                SceneStandIn.Add<UserAgreementUI>(panel);
-                break;
-            case "PrivacyPolicyUI":
-                SceneStandIn.Add<PrivacyPolicyUI>(panel);
-                break;
-            case "AccountCancellationUI":
-                SceneStandIn.Add<AccountCancellationUI>(panel);
-                break;
             case "FruitMarketUI":
                 SceneStandIn.Add<FruitMarketUI>(panel).redSellApplePanel.appleType = Apple.AppleType.red;
                 break;
@@ -127,9 +112,6 @@ public static class SceneBuilder
                 var sunCollect = panel.AddComponent<SunCollectUI>();
                 sunCollect.objCollectInfo = Fitted(SceneStandIn.Child(panel.transform, "objCollectInfo").transform).gameObject;
                 SceneStandIn.Fill(sunCollect);
-                break;
-            case "AppleCollectUI":
-                SceneStandIn.Add<AppleCollectUI>(panel);
                 break;
             case "HowToPlayUI":
                 // 第一页放 ok1Btn，第二页放 ok2Btn
@@ -150,12 +132,6 @@ public static class SceneBuilder
                     .Select(i => SceneStandIn.Create<ReceiveItem>("receiveItem" + i, receive.objReceiveInfo.transform)).ToArray();
                 SceneStandIn.Fill(receive);
                 break;
-            case "SunCollectCompleteUI":
-                SceneStandIn.Add<SunCollectCompleteUI>(panel);
-                break;
-            case "SignOutUI":
-                SceneStandIn.Add<SignOutUI>(panel);
-                break;
             case "DailySignInUI":
                 var signIn = panel.AddComponent<DailySignInUI>();
                 signIn.signInItemGroup = SceneStandIn.Child(panel.transform, "signInItemGroup");
@@ -165,12 +141,6 @@ public static class SceneBuilder
                 }
                 SceneStandIn.Fill(signIn);
                 break;
-            case "InsterRedEnvelopeUI":
-                SceneStandIn.Add<InsterRedEnvelopeUI>(panel);
-                break;
-            case "OnlineRedEnvelopeUI":
-                SceneStandIn.Add<OnlineRedEnvelopeUI>(panel);
-                break;
             case "NutritionUI":
                 var nutrition = panel.AddComponent<NutritionUI>();
                 nutrition.aDUpBtn = SceneStandIn.Create<Button>("aDUpBtn", panel.transform);
@@ -179,8 +149,9 @@ public static class SceneBuilder
                 nutrition.normalUpBtn.gameObject.AddComponent<ButtonClickInterval>();
                 SceneStandIn.Fill(nutrition);
                 break;
-            case "NutritionCompleteUI":
-                SceneStandIn.Add<NutritionCompleteUI>(panel);
+            default:
+                // 其余面板只有一个同名脚本
+                SceneStandIn.Fill(panel.AddComponent(typeof(GameMain).Assembly.GetType(name)));
                 break;
         }
     }
