@@ -108,6 +108,11 @@ public static class SceneBuilder
             case "FruitMarketUI":
                 SceneStandIn.Add<FruitMarketUI>(panel).redSellApplePanel.appleType = Apple.AppleType.red;
                 break;
+            case "AppleCollectUI":
+                // 场景里关闭按钮接到 OnClickCloseBtn
+                var appleCollect = SceneStandIn.Add<AppleCollectUI>(panel);
+                SceneStandIn.Create<Button>("closeBtn", panel.transform).onClick.AddListener(appleCollect.OnClickCloseBtn);
+                break;
             case "SunCollectUI":
                 var sunCollect = panel.AddComponent<SunCollectUI>();
                 sunCollect.objCollectInfo = Fitted(SceneStandIn.Child(panel.transform, "objCollectInfo").transform).gameObject;

@@ -80,7 +80,7 @@ public class GameMain : MonoBehaviour
         });
         withdrawBtn.onClick.AddListener(() =>
         {
-            GameCtrl.Instance.OpenWithdrawUI(withdrawBtn.transform);
+            GameCtrl.Instance.OpenWithdrawUI();
         });
         dailySignInBtn.onClick.AddListener(() =>
         {
@@ -120,7 +120,7 @@ public class GameMain : MonoBehaviour
             InitSettingUI();
             OnLoadStep();
             LoadTreeData(OnLoadStep);
-            LoadTaskInfo();
+            LoadTaskInfo(OnLoadStep);
         }, (error) =>
         {
             GameCtrl.Instance.OpenToastUI(error);
@@ -139,11 +139,8 @@ public class GameMain : MonoBehaviour
             return;
         }
 
-        if (HelpUI.StepNum == HelpUI.HelpState.HelpStep1)
-        {
-            GameCtrl.Instance.helpUI.CheckHelp(HelpUI.HelpState.HelpStep1);
-        }
-        else
+        GameCtrl.Instance.helpUI.CheckHelp(HelpUI.StepNum);
+        if (HelpUI.StepNum == HelpUI.HelpState.HelpOver)
         {
             GameCtrl.Instance.CloseLoadingUI();
         }
@@ -177,9 +174,13 @@ public class GameMain : MonoBehaviour
         EffectsManager.GetInstance().InitLeafMap(mapConfig.leaf_config);
     }
 
+    /// <summary>
+    /// 重新请求树的数据和红包任务（领取红包后）
+    /// </summary>
     public void LoadTreeData()
     {
         LoadTreeData(null);
+        LoadTaskInfo(null);
     }
 
     private void LoadTreeData(Action onComplete)
@@ -195,7 +196,7 @@ public class GameMain : MonoBehaviour
         });
     }
 
-    private void LoadTaskInfo()
+    private void LoadTaskInfo(Action onComplete)
     {
         var c2s = new TaskInfoC2S
         {
@@ -219,11 +220,11 @@ public class GameMain : MonoBehaviour
             {
                 insterREBtn.Init(insterItem);
             }
-            OnLoadStep();
+            onComplete?.Invoke();
         }, (error) =>
         {
             GameCtrl.Instance.OpenToastUI(error);
-            OnLoadStep();
+            onComplete?.Invoke();
         });
     }
 
@@ -231,7 +232,7 @@ public class GameMain : MonoBehaviour
     {
         if (data == null)
         {
-            LoadTreeData();
+            LoadTreeData(null);
             return;
         }
         RefreshTreeUI(data);

@@ -27,6 +27,7 @@ public class PadUserInfo : MonoBehaviour
         EventBus.GetInstance().AddListener(EventDef.UPDATE_USER_GOLD, OnUpdateGold);
         EventBus.GetInstance().AddListener(EventDef.UPDATE_USER_MONEY, OnUpdateMoney);
         EventBus.GetInstance().AddListener(EventDef.UPDATE_MONEY_EXCHANGE_RATE, OnUpdateMoneyExchangeRate);
+        EventBus.GetInstance().AddListener(EventDef.WX_LOGIN_SUCCESS, OnLoginSuccess);
         EventBus.GetInstance().AddListener(EventDef.WX_LOGIN_FAIL, OnLoginFail);
 
         btnLoginWx.onClick.AddListener(() =>
@@ -43,8 +44,6 @@ public class PadUserInfo : MonoBehaviour
         EventBus.GetInstance().RemoveListener(EventDef.UPDATE_USER_GOLD, OnUpdateGold);
         EventBus.GetInstance().RemoveListener(EventDef.UPDATE_USER_MONEY, OnUpdateMoney);
         EventBus.GetInstance().RemoveListener(EventDef.UPDATE_MONEY_EXCHANGE_RATE, OnUpdateMoneyExchangeRate);
-        // No listener for WX_LOGIN_SUCCESS is added in OnEnable, so this removal and
-        // OnLoginSuccess only matter if it is registered elsewhere.
         EventBus.GetInstance().RemoveListener(EventDef.WX_LOGIN_SUCCESS, OnLoginSuccess);
         EventBus.GetInstance().RemoveListener(EventDef.WX_LOGIN_FAIL, OnLoginFail);
         btnLoginWx.onClick.RemoveAllListeners();

@@ -30,11 +30,16 @@ public class AroundTreeTests
             Assert.Contains("showReward {\"pos\":\"11\"", output);
             Assert.Contains("[server] task/reward (task_api) {\"product\":\"hlczy\",\"uid\":10301,\"task_id\":11,\"conf_ver\":3,\"param\":\"{\\\"ecpm\\\":35.5", output);
             Assert.Equal("+100", TestGame.Text("MainCanvas/ReceiveCompleteUI/dlg/objReceiveInfo/receiveItem0/textNum"));
+            var tasks = game.Server("task/info");
+            tasks["data"]["list"][0]["times_crt"] = 2;
+            tasks["data"]["list"][0]["pro_crt"] = 0;
+            game.SetServer("task/info", tasks);
             game.Tap("MainCanvas/ReceiveCompleteUI/okBtn");
             game.Run("wait 0.5");
             output = game.TakeOutput();
             Assert.Contains("[server] game/info", output);
             Assert.Contains("showPopEcpmTask", output);
+            Assert.Equal("09:59", TestGame.Text(Menu + "onlineREBtn/timerText"));
         }
     }
 
@@ -85,7 +90,7 @@ public class AroundTreeTests
             Assert.Equal("+100", TestGame.Text("MainCanvas/ReceiveCompleteUI/dlg/objReceiveInfo/receiveItem0/textNum"));
 
             game.SetServer("task/reward", new JObject { ["code"] = 9, ["msg"] = "活动已结束" });
-            game.Run("wait 6");
+            game.Run("wait 186");
             game.Tap(Menu + "insterREBtn");
             game.Tap("MainCanvas/InsterRedEnvelopeUI/rewardBtn");
             Assert.Equal("活动已结束", TestGame.Text(Toast));
@@ -200,6 +205,7 @@ public class AroundTreeTests
 
             game.Run("send SentManager OpenAboutUI");
             Assert.True(TestGame.Find("MainCanvas/HowToPlayUI/infoGroupA0/ok1Btn").activeInHierarchy);
+            Assert.False(TestGame.Find("MainCanvas/HowToPlayUI/GuideMask").activeSelf);
 
             var unknown = Assert.Throws<TargetInvocationException>(() =>
                 GameObject.Find("SentManager").SendMessage("OnMessageReceive", "{\"handler\":\"no-such-key\",\"data\":{}}"));

@@ -117,6 +117,8 @@ public class MoneyTests
             Assert.Contains("loginWx: logged in", game.TakeOutput());
             game.Run("wait 0.1");
             Assert.False(TestGame.Find("MainCanvas/WXLoadingUI").activeSelf);
+            Assert.Equal("果园主人", TestGame.Text(Coupon + "objUserInfoPad/textUserName"));
+            Assert.False(TestGame.Find(Coupon + "objUserInfoPad/btnLoginWx").activeSelf);
         }
     }
 

@@ -42,6 +42,8 @@ public class TreeTests
             game.Tap("MainCanvas/AppleCollectUI/rewardBtn");
             Assert.True(TestGame.Find("MainCanvas/AppleCollectUI").activeSelf);
             Assert.Equal("苹果还没熟", TestGame.Text("MainCanvas/toastUIPrf(Clone)/textContent"));
+            game.Tap("MainCanvas/AppleCollectUI/closeBtn");
+            Assert.False(TestGame.Find("MainCanvas/AppleCollectUI").activeSelf);
         }
     }
 
