@@ -48,7 +48,7 @@ public class CashRecordUI : MonoBehaviour
                 if (res != null)
                 {
                     RenderCashRecordItems(res.data, page);
-                    if (res.data.Length > 0)
+                    if (res.data != null && res.data.Length > 0)
                     {
                         LoadCashRecord(page + 1);
                     }

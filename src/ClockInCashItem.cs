@@ -30,8 +30,7 @@ public class ClockInCashItem : MonoBehaviour, ICashItem
         textTitle.text = "连续打卡" + info.clockIndays + "天";
         textMoney.text = Constant.ToFixedFloor(info.money, 2) + "元";
 
-        // A disabled item starts greyed out, but MaybeSelect and UnSelect will switch it to normal
-        // or selected, because the disabled flag is not checked there.
+        // A disabled item starts greyed out and MaybeSelect leaves it so.
         if (info.disabled)
         {
             ToDisbale();
@@ -49,7 +48,7 @@ public class ClockInCashItem : MonoBehaviour, ICashItem
 
     public void MaybeSelect(int id)
     {
-        if (_cashItemInfo == null)
+        if (_cashItemInfo == null || _cashItemInfo.disabled)
         {
             return;
         }

@@ -297,9 +297,10 @@ public static class Constant
     /// </summary>
     public static DateTime TimeStampToDateTime(string timeStamp)
     {
-        DateTime dtStart = TimeZoneInfo.ConvertTime(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc), TimeZoneInfo.Local);
+        DateTime dtStart = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         double lTime = double.Parse(timeStamp);
-        return dtStart.AddSeconds(lTime); ;
+        // The offset of the moment itself is used, so summer time is counted.
+        return TimeZoneInfo.ConvertTime(dtStart.AddSeconds(lTime), TimeZoneInfo.Local);
     }
 
     /// <summary>
@@ -611,8 +612,8 @@ public static class Constant
 
     public static string Unix2Str(long unixTimestamp, string fmt)
     {
-        DateTime startTime = TimeZoneInfo.ConvertTime(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc), TimeZoneInfo.Local);
-        return startTime.AddSeconds(unixTimestamp).ToString(fmt);
+        DateTime startTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+        return TimeZoneInfo.ConvertTime(startTime.AddSeconds(unixTimestamp), TimeZoneInfo.Local).ToString(fmt);
     }
 
     public static string FormatTime(long s)

@@ -104,7 +104,7 @@ public class ContentCashCoupon : MonoBehaviour
 
         // Only the money amount is checked here. The coupon balance is checked when an item is
         // clicked.
-        if (CashDataManager.GetInstance().GetCashData().amount < info.money)
+        if ((CashDataManager.GetInstance().GetCashData()?.amount ?? 0) < info.money)
         {
             GameCtrl.Instance.OpenToastUI("金币不足", "", 2f);
             return;

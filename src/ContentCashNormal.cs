@@ -83,7 +83,7 @@ public class ContentCashNormal : MonoBehaviour
         CashItemInfo info = objCashPad.GetComponent<PadCashNormal>().GetSelectedCashItemInfo();
 
         // Withdrawal is refused when the balance is below the option's money value.
-        if (CashDataManager.GetInstance().GetCashData().amount < info.money)
+        if ((CashDataManager.GetInstance().GetCashData()?.amount ?? 0) < info.money)
         {
             GameCtrl.Instance.OpenToastUI("金币不足", "", 2f);
             return;

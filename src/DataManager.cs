@@ -71,13 +71,12 @@ public class DataManager
         if (all.TryGetValue(fileName, out _))
             all.Remove(fileName);
         List<List<string>> output = new List<List<string>>();//读取表数据（输出）
-        // Rows are split on '\n' only; one trailing character is then dropped from every row,
-        // which assumes CRLF line ends. An empty row, such as after a final newline, makes
-        // Substring throw.
-        string[] rows = str.Split('\n');
+        // Rows are split on '\n'; a trailing '\r' of CRLF line ends is dropped, and a final newline
+        // adds no row.
+        string[] rows = str.TrimEnd('\r', '\n').Split('\n');
         for (int i = 0; i < rows.Length; i++)
         {
-            rows[i] = rows[i].Substring(0, rows[i].Length - 1);
+            rows[i] = rows[i].TrimEnd('\r');
             string[] cs = rows[i].Split('\t');
             List<string> list = new List<string>();
             for (int j = 0; j < cs.Length; j++)

@@ -85,8 +85,7 @@ public class EffectsManager : MonoBehaviour
         if (isCoin)
         {
             tempTarget = GameMain.Instance.mainUICoinIcon;
-            // Both branches fly the apple prefab; only the target icon depends on isCoin.
-            tempFlyPrf = flyApplePrf;
+            tempFlyPrf = flyCoinPrf;
         }
         else
         {

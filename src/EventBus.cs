@@ -22,18 +22,18 @@ public class EventBus
 
     public void Emit(string eventName, object eventData = null)
     {
-        // Listeners run in the order they were added; null entries are skipped.
+        // Listeners run in the order they were added; null entries are skipped. A copy is walked, so
+        // a listener may add or remove listeners while it runs.
         if (_dic.ContainsKey(eventName))
-            _dic[eventName].ForEach(x => x?.Invoke(eventData));
+            new List<Action<object>>(_dic[eventName]).ForEach(x => x?.Invoke(eventData));
     }
 
     public void EmitOnce(string eventName, object eventData = null)
     {
         if (_dic.ContainsKey(eventName))
         {
-            // A listener that adds or removes listeners for this same event while it runs makes
-            // ForEach throw.
-            _dic[eventName].ForEach(x => x?.Invoke(eventData));
+            // A copy is walked, so a listener may add or remove listeners for this same event.
+            new List<Action<object>>(_dic[eventName]).ForEach(x => x?.Invoke(eventData));
             // Listeners run first, then the whole event entry is removed, including listeners
             // added during the emit.
             RemoveAllListener(eventName);

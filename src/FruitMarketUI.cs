@@ -186,7 +186,7 @@ public class FruitMarketUI : MonoBehaviour
 
     /// <summary>
     /// Refetches market info and re-runs Init; onComplete fires only on success, and errors are
-    /// ignored.
+    /// shown as a toast.
     /// </summary>
     public void RefreshUIData(System.Action onComplete=null)
     {
@@ -196,7 +196,7 @@ public class FruitMarketUI : MonoBehaviour
             onComplete?.Invoke();
         }, (error) =>
         {
-
+            GameCtrl.Instance.OpenToastUI(error, "", 3f);
         }, "http://test.api.game.example/");
     }
     #endregion

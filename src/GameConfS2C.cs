@@ -52,7 +52,7 @@ public class GameConfS2C
     {
         var fullAdConf = JObject.Parse(this.full_ad_conf);
         // Same shape as normal_reward, but the first field read is rate instead of max.
-        return new FullAdRateConfItem { rate = fullAdConf["restart"]["rate"].Value<int>(), delay = fullAdConf["restart"]["delay"].Value<int>() };
+        return new FullAdRateConfItem { rate = fullAdConf["restart"]["rate"].Value<float>(), delay = fullAdConf["restart"]["delay"].Value<int>() };
     }
 
     /// <summary>
@@ -62,7 +62,7 @@ public class GameConfS2C
     public FullAdRateConfItem GetFullAdConfRestartOver()
     {
         var fullAdConf = JObject.Parse(this.full_ad_conf);
-        return new FullAdRateConfItem { rate = fullAdConf["restart_over"]["rate"].Value<int>(), delay = fullAdConf["restart_over"]["delay"].Value<int>() };
+        return new FullAdRateConfItem { rate = fullAdConf["restart_over"]["rate"].Value<float>(), delay = fullAdConf["restart_over"]["delay"].Value<int>() };
     }
 
     /// <summary>

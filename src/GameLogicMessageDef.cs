@@ -63,6 +63,7 @@ public class TaskInfoS2C
         public int group;
         public string action_type;
         public string action_name;
+        [Newtonsoft.Json.JsonProperty]
         private Newtonsoft.Json.Linq.JObject action_param;
         public int times_total;
         public int times_crt;

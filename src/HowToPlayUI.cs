@@ -107,7 +107,11 @@ public class HowToPlayUI : MonoBehaviour
     /// </summary>
     private void NextPage()
     {
-        // Pages are 1-based; a page beyond infoGroupA.Length leaves every group hidden.
+        // Pages are 1-based and stop at PAGE_MAX.
+        if (page >= PAGE_MAX)
+        {
+            return;
+        }
         page++;
         InitPage(page);
         // Restarts the countdown on the new page, hiding ok1Btn again until it ends.
@@ -143,8 +147,8 @@ public class HowToPlayUI : MonoBehaviour
         switch (_page)
         {
             case 1:
-                // Places the arrow over the apple GameMain returns for 5.
-                appleArrow.transform.position = GameMain.Instance.GetApple(5).transform.position;
+                // Places the arrow over the apple the caller passed.
+                appleArrow.transform.position = _uiParams.apple.transform.position;
                 switch (_uiParams.UI_STATE)
                 {
                     case UIState.Help:

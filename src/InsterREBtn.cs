@@ -86,7 +86,7 @@ public class InsterREBtn : MonoBehaviour
         // Remaining seconds, e.g. a total of 300 and a current of 120 leave 180 to count down. The
         // fill drains from 180/300 to 0.
         timer = (rpInfo.pro_total - rpInfo.pro_crt);
-        timerText.text = Constant.FormatTime(rpInfo.pro_crt);
+        timerText.text = Constant.FormatTime(timer);
         StopMeituanBtnAnimation();
         // The Button component stays disabled until the countdown ends.
         transform.GetComponent<Button>().enabled = false;

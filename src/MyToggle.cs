@@ -15,11 +15,11 @@ public class MyToggle : MonoBehaviour
 	#endregion
 
     /// <summary>
-    /// Instance IDs can change between sessions, so the saved state is not tied to a stable toggle.
+    /// Keyed by the group and toggle names, which stay the same from one session to the next.
     /// </summary>
     public string GetKey()
     {
-        return gameObject.GetInstanceID().ToString() + "Toggle";
+        return toggleGroup.name + "/" + gameObject.name + "Toggle";
     }
 
     public bool IsOn

@@ -21,11 +21,16 @@ public class MyToggleGroup : MonoBehaviour
     }
 
     /// <summary>
-    /// When a toggle is turned off, every other off toggle is turned on, so with two toggles
+    /// When a toggle is turned off and no other is on, the first other toggle is turned on, so
     /// exactly one stays on.
     /// </summary>
     public void CancelToggle(MyToggle mt)
     {
+        // 被其他开关选中而关闭时不再反过来打开别的开关
+        if (GetIsOnToggle() != null)
+        {
+            return;
+        }
         for (int i = 0; i < myToggleArray.Length; i++)
         {
             if (myToggleArray[i] != mt)
@@ -33,6 +38,7 @@ public class MyToggleGroup : MonoBehaviour
                 if (myToggleArray[i].IsOn == false)
                 {
                     myToggleArray[i].IsOn = true;
+                    return;
                 }
             }
         }

@@ -108,7 +108,7 @@ public class NativeAsyncApi : BaseSingleton<NativeAsyncApi>
             params_data = data,
         };
 
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic(NativeDef.ANDROID_EXEC_ACTION, JsonConvert.SerializeObject(msg));
     }
 
@@ -128,7 +128,7 @@ public class NativeAsyncApi : BaseSingleton<NativeAsyncApi>
             handler = handler,
         };
 
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic(NativeDef.ANDROID_EXEC_ACTION, JsonConvert.SerializeObject(msg));
        
     }
@@ -149,7 +149,7 @@ public class NativeAsyncApi : BaseSingleton<NativeAsyncApi>
             params_data = data,
         };
 
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic(NativeDef.ANDROID_EXEC_ACTION, JsonConvert.SerializeObject(msg));
     }
 
@@ -169,7 +169,7 @@ public class NativeAsyncApi : BaseSingleton<NativeAsyncApi>
             params_data = null,
         };
 
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic(NativeDef.ANDROID_EXEC_ACTION, JsonConvert.SerializeObject(msg));
     }
 
@@ -190,7 +190,7 @@ public class NativeAsyncApi : BaseSingleton<NativeAsyncApi>
             params_data = null,
         };
 
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         Debug.Log("------------------ExecAndroidAction 1111");
         jc.CallStatic(NativeDef.ANDROID_EXEC_ACTION, JsonConvert.SerializeObject(msg));
         Debug.Log("------------------ExecAndroidAction 22222");
@@ -207,7 +207,7 @@ public class NativeAsyncApi : BaseSingleton<NativeAsyncApi>
             params_data = data
         };
 
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic(NativeDef.ANDROID_EXEC_ACTION, JsonConvert.SerializeObject(msg));
 
     }

@@ -96,7 +96,7 @@ public class NativeUtils
             upTaskBtn.CheckShowUpTaskBtn();
         });
 
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic("showClickEcpmTask");
     }
 
@@ -107,7 +107,7 @@ public class NativeUtils
             GameMain.Instance.RefreshAllUI(null);
         });
 
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic("showPopEcpmTask");
     }
 
@@ -121,19 +121,19 @@ public class NativeUtils
 
     public static void ShowShanhuAd()
     {
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic("showShanhuAd");
     }
 
     public static void HideShanhuAd()
     {
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic("hideShanhuAd");
     }
 
     public static bool IsShanhuTaskValid()
     {
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         // The native side returns an int flag that is converted to bool.
         int code = jc.CallStatic<int>("isShanhuTaskValid");
         return Constant.IntToBool(code);
@@ -145,7 +145,7 @@ public class NativeUtils
             GameMain.Instance.RefreshAllUI(null);
         });
 
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic("showShanhuTask");
     }
 
@@ -155,7 +155,7 @@ public class NativeUtils
             GameMain.Instance.RefreshAllUI(null);
         });
 
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic("showRewardTaskList");
     }
 
@@ -165,7 +165,7 @@ public class NativeUtils
             GameMain.Instance.RefreshAllUI(null);
         });
 
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic("showCbdTaskList");
     }
 
@@ -175,7 +175,7 @@ public class NativeUtils
             GameMain.Instance.RefreshAllUI(null);
         });
         
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic("showXianWan");
     }
 
@@ -184,7 +184,7 @@ public class NativeUtils
         EventBus.GetInstance().AddOnlyListener("--h5-callback-refreshallui--", (object obj) => {
             GameMain.Instance.RefreshAllUI(null);
         });
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic("showDD");
     }
 
@@ -196,7 +196,7 @@ public class NativeUtils
             GameMain.Instance.RefreshAllUI(null);
         });
 
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic("showTaskList");
     }
 
@@ -208,20 +208,20 @@ public class NativeUtils
     /// <param name="data"></param> //成功 失败 警告
     public void ShowToastMsg(string data)
     {
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic("showToastMsg", data);
     }
     /// <summary>
     /// 获取UID
     /// </summary>
     public static String GetUID() {
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         return jc.CallStatic<String>("getUID");
     }
 
     public static JObject GetConfig()
     {
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         string s = jc.CallStatic<String>("getConfig");
 
         // Returns null when the native side returns null; malformed JSON makes JObject.Parse
@@ -235,7 +235,7 @@ public class NativeUtils
     public static JObject GetUserInfo()
     {
        
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         string s= jc.CallStatic<String>("getUserInfo");
 
         if (s != null)
@@ -245,37 +245,37 @@ public class NativeUtils
     }
     public static string GetUserToken()
     {
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         string s=jc.CallStatic<String>("getUserToken");
         return s;
     }
 
     public static bool IsAdPermission()
     {
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         return jc.CallStatic<bool>("isAdPermission");
     }
 
     public static bool IsActiveAppAdPermission()
     {
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         return jc.CallStatic<bool>("isActiveAppAdPermission");
     }
 
     public static void RequestActivePersmission(string pos)
     {
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic("requestActivePersmission", pos);
     }
 
     public static bool IsLogin()
     {
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         return jc.CallStatic<bool>("isLogin");
     }
 
     public static void SetMaxLevel(int level) {
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic("setMaxLevel", level);
     }
 
@@ -285,7 +285,7 @@ public class NativeUtils
     /// 展示协议
     /// </summary>
     public static void ShowXieYi(){
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic("showXieYi");
     }
 
@@ -293,17 +293,17 @@ public class NativeUtils
     /// 展示隐私
     /// </summary>
     public static void ShowYinSi(){
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic("showYinSi");
     }
 
     public static string GetVersionInfo() {
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         string s=jc.CallStatic<String>("getVersionInfo");
         return s;
     }
     public static void AppExit() {
-        AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic("appExit");
     }
 
@@ -322,7 +322,7 @@ public class NativeUtils
     /// 判断插屏是否加载完成
     /// </summary>
     public static bool IsInstlAdReady(){
-        AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
+        using AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
         return  jc.CallStatic<bool>("IsInstlAdReady");
     }
 
@@ -330,7 +330,7 @@ public class NativeUtils
     /// 判断悬浮组件是否加载完成
     /// </summary>
     public static bool IsFlowAdReady(){
-        AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
+        using AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
         return  jc.CallStatic<bool>("isFlowAdReady");
 
     }
@@ -350,7 +350,7 @@ public class NativeUtils
     /// </summary>
     /// <param name="data"></param>
     public static void HideFlowAd(string data=""){
-        AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
+        using AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
         jc.CallStatic("hideFlowAd",data);
 
     }
@@ -360,7 +360,7 @@ public class NativeUtils
     /// </summary>
     /// <param name="data"></param>
     public static void ShowBannerAd(string data=""){
-        AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
+        using AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
         jc.CallStatic("showBannerAd",data);
     }
 
@@ -369,7 +369,7 @@ public class NativeUtils
     /// </summary>
     /// <param name="data"></param>
     public static void HideBannerAd(string data=""){
-        AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
+        using AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
         jc.CallStatic("hideBannerAd",data);
     }
 
@@ -378,19 +378,19 @@ public class NativeUtils
     /// </summary>
     /// <param name="data"></param>
     public static void ShowSplashAd(string data=""){
-        AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
+        using AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
         jc.CallStatic("showSplashAd",data);
     }
 
     public static void ShowPayUI()
     {
-        AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
+        using AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
         jc.CallStatic("showPayUI");
     }
 
     public static void HideSplash()
     {
-        AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
+        using AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
         jc.CallStatic("hideSplash");
     }
 
@@ -399,7 +399,7 @@ public class NativeUtils
     /// </summary>
     /// <param name="eventName"></param>
     public static void ReportAppLog(string eventName, string data = null) {
-        AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
+        using AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
         jc.CallStatic("reportAppLog", eventName, data);
     }
 
@@ -407,7 +407,7 @@ public class NativeUtils
     /// 判断服务器返回的标记位
     /// </summary>
     public static string IsRedConfig(string data) {
-        AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
+        using AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
         return jc.CallStatic<string>("isRedConfig", data);
 
     }

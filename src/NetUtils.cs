@@ -130,7 +130,7 @@ public class NetUtils : BaseSingleton<NetUtils>
         var requestString = JsonConvert.SerializeObject(request);
         // AndroidJavaClass only works in an Android player; on other platforms this call does not
         // reach a native bridge.
-        var bridgeClass = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
+        using var bridgeClass = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
         bridgeClass.CallStatic("postMessage", requestString);
     }
     #endregion
@@ -170,9 +170,7 @@ public class NetUtils : BaseSingleton<NetUtils>
     private IEnumerator LoadImage(string url, Action<Sprite> onComplete)
     {
         float startTime = Time.time;
-        // The request is not disposed here, so its native resources stay alive until it is
-        // collected.
-        UnityWebRequest unityWeb = new UnityWebRequest(url, UnityWebRequest.kHttpVerbGET);
+        using UnityWebRequest unityWeb = new UnityWebRequest(url, UnityWebRequest.kHttpVerbGET);
         unityWeb.downloadHandler = new DownloadHandlerTexture();
 
         yield return unityWeb.SendWebRequest();
@@ -235,7 +233,7 @@ public class NetUtils : BaseSingleton<NetUtils>
                 formData.Add(new MultipartFormDataSection(kv.Key, kv.Value));
         }
 
-        var unityWeb = UnityWebRequest.Post(url, formData);
+        using var unityWeb = UnityWebRequest.Post(url, formData);
         {
             var contentType = unityWeb.uploadHandler?.contentType;
         }
@@ -290,7 +288,7 @@ public class NetUtils : BaseSingleton<NetUtils>
         float startTime = Time.time;
         url = MakeRequestURL(url, @params);
         Debug.Log($"【NetUtils】DoDownloadFile: {url}");
-        var unityWeb = UnityWebRequest.Get(url);
+        using var unityWeb = UnityWebRequest.Get(url);
         yield return unityWeb.SendWebRequest();
 
         if (unityWeb.isDone)

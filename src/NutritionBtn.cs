@@ -66,6 +66,9 @@ public class NutritionBtn : MonoBehaviour
     public void Init(UserInfoConfS2C.GrowthFluidItem m_params)
     {
         _params = m_params;
+        // 停掉上一次Init留下的倒计时，它会改写新数据并把按钮留在关闭状态
+        LeanTween.cancel(gameObject);
+        transform.GetComponent<Button>().enabled = true;
         // count 收取次数  left_second剩下秒数
         if (_params.count == 0)
         {

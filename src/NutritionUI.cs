@@ -48,7 +48,7 @@ public class NutritionUI : MonoBehaviour
     }
     /// <summary>
     /// Fetches boost info for aType and rebuilds the panel through Init; onComplete runs only on
-    /// success, since the error callback does nothing.
+    /// success, and an error is shown as a toast.
     /// </summary>
     public void RefreshData(Apple.AppleType aType, Action onComplete = null)
     {
@@ -65,6 +65,7 @@ public class NutritionUI : MonoBehaviour
             onComplete?.Invoke();
         }, (String error) =>
         {
+            GameCtrl.Instance.OpenToastUI(error, "", 3f);
         }, "http://test.api.game.example/");
     }
 

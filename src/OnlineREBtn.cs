@@ -89,7 +89,7 @@ public class OnlineREBtn : MonoBehaviour
         // Remaining = pro_total - pro_crt; e.g. 600 - 540 = 60 s, with the fill going from 0.1 to
         // 0.
         timer = (rpInfo.pro_total - rpInfo.pro_crt);
-        timerText.text = Constant.FormatTime(rpInfo.pro_crt);
+        timerText.text = Constant.FormatTime(timer);
         StopMeituanBtnAnimation();
         // Clicks are blocked by disabling the Button while it counts down, and allowed again when
         // the countdown completes.

@@ -25,7 +25,7 @@ public class PadCashCoupon : MonoBehaviour, IOnClickCashItem
 
     public CashItemInfo GetSelectedCashItemInfo()
     {
-        Debug.Log("---------------------_selectedCashInfo " + _selectedCashInfo.ToString());
+        Debug.Log("---------------------_selectedCashInfo " + _selectedCashInfo);
         return _selectedCashInfo;
     }
 

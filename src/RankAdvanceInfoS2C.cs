@@ -34,7 +34,8 @@ public class RankAdvanceInfoS2C
                 stage = this.stage,
                 reward = this.reward,
                 praise = this.praise,
-                is_praise = this.is_praise
+                is_praise = this.is_praise,
+                score = this.score
             };
         }
     }

@@ -81,11 +81,14 @@ public class ReceiveCompleteUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Can run twice, from the timer and from OK; onComplete runs after the scale-out ends and
-    /// after the screen closes.
+    /// Runs once, from the timer or from OK; onComplete runs after the scale-out ends and after the
+    /// screen closes.
     /// </summary>
     void DoClose()
     {
+		// 关闭只走一次：停掉倒计时并摘掉OK
+		LeanTween.cancel(gameObject);
+		okBtn.onClick.RemoveListener(DoClose);
 		LeanTween.scale(transform.Find("dlg").gameObject, Vector3.zero, .3f).setOnComplete(() =>
 		{
 			GameCtrl.Instance.CloseReceiveCompleteUI();

@@ -51,6 +51,8 @@ public class SellNoticeManager : MonoBehaviour
             StartShowSellNotices(sellNoticeData.Length);
         }, (string error) =>
         {
+            // 取失败时隔一段时间再取
+            LeanTween.delayedCall(gameObject, 5, LoadSellNoticeData);
         });
     }
 

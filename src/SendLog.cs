@@ -22,9 +22,10 @@ public class SendLog : MonoBehaviour
         {
             mail.Attachments.Add(new Attachment("screen.png"));
         }
-        // Sending is asynchronous with no completion handler, so failures are not reported.
+        // Sending is asynchronous, so failures are not reported.
         SmtpClient smtpServer = new SmtpClient("smtp.163.com", 25);
-        smtpServer.Credentials = new NetworkCredential("log@mail.example", "SMTP_PASSWORD_PLACEHOLDER");
+        // The password is not shipped in the client; it comes from the sending machine's environment.
+        smtpServer.Credentials = new NetworkCredential("log@mail.example", System.Environment.GetEnvironmentVariable("HLCZY_SMTP_PASSWORD"));
         smtpServer.EnableSsl = true;
         // Replaces the process-wide certificate callback for every later HTTPS request, not only
         // this mail.
@@ -33,6 +34,8 @@ public class SendLog : MonoBehaviour
             Debug.Log("certificate:" + certificate);
             return sslPolicyErrors == SslPolicyErrors.None;
         };
+        // Releases the message, its attachment file and the client once the send ends.
+        smtpServer.SendCompleted += (sender, e) => { mail.Dispose(); smtpServer.Dispose(); };
         smtpServer.SendAsync(mail, new object());
     }
 }

@@ -83,14 +83,13 @@ public class SentManager : BaseSingleton<SentManager>
     public void ShowRewardTaskAd()
     {
         Debug.Log("----------------------ShowRewardTaskAd");
-        // A listener is added on every call and none is removed, so repeated calls stack refresh
-        // handlers.
-        EventBus.GetInstance().AddListener("--h5-callback-refreshallui--", (object obj) =>
+        // Replaces the refresh handler, as the other task wall openers do, so repeated calls keep one.
+        EventBus.GetInstance().AddOnlyListener("--h5-callback-refreshallui--", (object obj) =>
         {
             GameMain.Instance.RefreshAllUI(null);
         }); 
         // Android-only call; on other platforms AndroidJavaClass cannot reach the Java class.
-        AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
+        using AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
         jc.CallStatic("showCbdTaskList");
     }
 
@@ -107,7 +106,7 @@ public class SentManager : BaseSingleton<SentManager>
     IEnumerator LoadImage(string url, Action<Sprite> onComplete)
     {
         float time = Time.time;
-        UnityWebRequest unityWeb = new UnityWebRequest(url, UnityWebRequest.kHttpVerbGET);
+        using UnityWebRequest unityWeb = new UnityWebRequest(url, UnityWebRequest.kHttpVerbGET);
 
         DownloadHandlerTexture downloadHandlerTexture = new DownloadHandlerTexture();
 

@@ -38,16 +38,19 @@ public class ShareImage : MonoBehaviour
             // (61,67) and (560,67), so the background must be at least 660 wide and 167 high.
             var temp = TextureUtils.ScaleTexture(imgAvatar.sprite.texture, 100, 100);
             tex.SetPixels32(61, 67, 100, 100, temp.GetPixels32());
+            Destroy(temp);
         }
         
         if (imgQrcode.sprite != null && imgQrcode.sprite.texture != null)
         {
             var qrcodeTex2D = TextureUtils.ScaleTexture(imgQrcode.sprite.texture, 100, 100);
             tex.SetPixels32(560, 67, 100, 100, qrcodeTex2D.GetPixels32());
+            Destroy(qrcodeTex2D);
         }
         // Apply is needed before encoding, or the pasted pixels would not be in the JPG.
         tex.Apply();
         var bs = tex.EncodeToJPG();
+        Destroy(tex);
         System.IO.File.WriteAllBytes(path, bs);
     }
 }

@@ -88,6 +88,7 @@ public class WithdrawalsRecordUI : MonoBehaviour
         ClearList();
 
         InitUIPage();
+        _isLoadingAdd = false;
 
         EventBus.GetInstance()?.RemoveListener(EventDef.LOAD_WITHDRAW_RECORD_DATA_SUCCESS, OnLoadDataSuccess);
         WithdrawalsRecordDataManager.GetInstance().ClearAllRankingData();
@@ -223,8 +224,16 @@ public class WithdrawalsRecordUI : MonoBehaviour
     /// </summary>
     private int[] uiPageA = new[] { 1, 1 };
 
+    private bool _isLoadingAdd;
+
     private void LoadAddListData(RecordStatus recordStatus, string url, WithdrawRecordPanel panel)
     {
+        // 上一页还没回来时不重复请求
+        if (_isLoadingAdd)
+        {
+            return;
+        }
+        _isLoadingAdd = true;
         var data = new PayHistoryC2S
         {
             page = uiPageA[(int)recordStatus] + 1
@@ -232,6 +241,7 @@ public class WithdrawalsRecordUI : MonoBehaviour
         var toastUI = GameCtrl.Instance.OpenToastUI("加载中...", "", 3f);
         BaseSingleton<NetUtils>.Instance.PostRequest(url, data, ((NetMessageS2C<PayHistoryS2C[]> res) =>
         {
+            _isLoadingAdd = false;
             if (res.code != 0)
             {
                 GameCtrl.Instance.OpenToastUI(res.msg, "", 3);
@@ -262,6 +272,8 @@ public class WithdrawalsRecordUI : MonoBehaviour
             }
         }), ((string msg) =>
         {
+            _isLoadingAdd = false;
+            GameCtrl.Instance.OpenToastUI(msg, "", 3);
         }), "http://test.api.game.example/");
     }
 
@@ -286,7 +298,8 @@ public class WithdrawalsRecordUI : MonoBehaviour
                 HideAllPanel();
             }
 
-            EventBus.GetInstance().AddListener("--open-withdraw-record-panel--", o =>
+            // 只留最新一次的打开回调，没等到数据的旧回调不再堆积
+            EventBus.GetInstance().AddOnlyListener("--open-withdraw-record-panel--", o =>
             {
                 ShowPanel(recordStatus);
                 // toastUI stays null when isHideRankingPanel is false, so nothing is destroyed

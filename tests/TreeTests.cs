@@ -157,7 +157,7 @@ public class TreeTests
         using (var game = new TestGame(tutorialDone: false))
         {
             var gameMain = game.Start();
-            Assert.Equal(gameMain.GetApple(5).transform.position, TestGame.Find("MainCanvas/HowToPlayUI/appleArrow").transform.position);
+            Assert.Equal(gameMain.GetApple(21).transform.position, TestGame.Find("MainCanvas/HowToPlayUI/appleArrow").transform.position);
             game.Run("wait 4");
             Assert.Contains("not active", game.Tap("MainCanvas/HowToPlayUI/infoGroupA0/ok1Btn"));
             game.Run("wait 1");
