@@ -142,11 +142,15 @@ public class MoneyTests
     {
         using (var game = new TestGame())
         {
+            var history = game.Server("pay/history");
+            history["data"][0]["time"] = 1751356800;
+            game.SetServer("pay/history", history);
             game.Start();
             game.Tap(Menu + "withdrawBtn");
-            game.Tap(Coupon + "cashRecordBtn");
+            TestGame.InZone("Europe/Berlin", () => game.Tap(Coupon + "cashRecordBtn"));
             var rows = TestGame.Find(Records + "withdrawPanel/scrollView/content").GetComponentsInChildren<WithdrawRecordItem>();
             Assert.Equal(3, rows.Length);
+            Assert.Equal("07/01 10:00:00", rows[0].textRecordTime.text);
             Assert.Equal("0.30元", rows[0].textRecordNum.text);
             Assert.Equal(rows[0].colorGreenText, rows[0].textRecordNum.color);
             Assert.Equal(rows[2].colorRedText, rows[2].textRecordStatus.color);
@@ -202,8 +206,10 @@ public class MoneyTests
             Assert.Contains("showReward", output);
             Assert.Contains("[server] game/sign/save {\"day\":3,\"remainder_adCount\":0,\"ecpm\":35.5", output);
             Assert.Equal("+2", TestGame.Text("MainCanvas/ReceiveCompleteUI/dlg/objReceiveInfo/receiveItem0/textNum"));
-            game.Run("wait 6");
-            Assert.Contains("showPopEcpmTask", game.TakeOutput());
+            game.Run("tap MainCanvas/ReceiveCompleteUI/okBtn");
+            game.Run("tap MainCanvas/ReceiveCompleteUI/okBtn");
+            game.Run("wait 1");
+            Assert.Single(game.TakeOutput().Split('\n'), l => l.Contains("showPopEcpmTask"));
             Assert.Equal("今日已签到", TestGame.Text("MainCanvas/DailySignInUI/infoText"));
             Assert.True(TestGame.Find("MainCanvas/DailySignInUI/signInItemGroup/signInItem3/signInImage").activeSelf);
         }

@@ -101,6 +101,23 @@ public sealed class TestGame : IDisposable
         return s;
     }
 
+    /// <summary>Runs the action with the process's local time zone set to the named one.</summary>
+    public static void InZone(string zone, Action action)
+    {
+        var old = Environment.GetEnvironmentVariable("TZ");
+        Environment.SetEnvironmentVariable("TZ", zone);
+        TimeZoneInfo.ClearCachedData();
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("TZ", old);
+            TimeZoneInfo.ClearCachedData();
+        }
+    }
+
     public static GameObject Find(string path) => EngineLoop.FindPath(path);
 
     public static string Text(string path) => Find(path).GetComponent<UnityEngine.UI.Text>().text;

@@ -148,6 +148,18 @@ public class TreeTests
             Assert.False(TestGame.Find(Menu + "redNutritionBtn/timerText").activeSelf);
             game.Tap(Menu + "redNutritionBtn");
             Assert.True(TestGame.Find("MainCanvas/NutritionUI").activeSelf);
+
+            // A refresh that finds the fluid ready ends a countdown still running.
+            info["data"]["growth_fluid"][1]["left_second"] = 30;
+            game.SetServer("game/info", info);
+            game.Run("send SentManager RefreshUI");
+            game.Run("wait 0.1");
+            info["data"]["growth_fluid"][1]["left_second"] = 0;
+            game.SetServer("game/info", info);
+            game.Run("send SentManager RefreshUI");
+            game.Run("wait 1");
+            Assert.True(TestGame.Find(Menu + "redNutritionBtn").GetComponent<UnityEngine.UI.Button>().enabled);
+            Assert.Equal(0, GameMain.Instance.GetGameData().GetGrowthFluidData(Apple.AppleType.red).left_second);
         }
     }
 
