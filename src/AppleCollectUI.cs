@@ -50,7 +50,7 @@ public class AppleCollectUI : MonoBehaviour
     /// </summary>
     public void DoReward()
     {
-        BaseSingleton<NetUtils>.Instance.PostRequest<FruitGainC2S, FruitGainS2C>("game/fruit/gain", new FruitGainC2S
+        BaseSingleton<NetUtils>.Instance.PostRequest<FruitGainC2S, FruitGainS2C>(Constant.FRUIT_GAIN, new FruitGainC2S
         {
             Mode = _uiParams.mode,
             index = _uiParams.index

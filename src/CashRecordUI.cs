@@ -41,7 +41,7 @@ public class CashRecordUI : MonoBehaviour
         PayHistoryC2S param = new PayHistoryC2S();
         param.page = page;
         BaseSingleton<NetUtils>.Instance.PostRequest<PayHistoryC2S, PayHistoryS2C[]>(
-            "pay/history",
+            Constant.PAY_HISTORY,
             param,
             cbSuccess: res =>
             {

@@ -98,7 +98,7 @@ public class ContentCashNormal : MonoBehaviour
         PayStartC2S param = new PayStartC2S();
         param.id = info.id;
         BaseSingleton<NetUtils>.Instance.PostRequest<PayStartC2S, PayStartS2C>(
-            "pay/start",
+            Constant.PAY_START,
             param,
             cbSuccess: res =>
             {

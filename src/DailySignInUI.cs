@@ -98,7 +98,7 @@ public class DailySignInUI : MonoBehaviour
                 req = SentManager.AddEcpmsData<DailySigninC2S>(req, adData);
 
             }
-            BaseSingleton<NetUtils>.Instance.PostRequest<DailySigninC2S, DailySigninS2C>("game/sign/save", req,
+            BaseSingleton<NetUtils>.Instance.PostRequest<DailySigninC2S, DailySigninS2C>(Constant.DAILY_SIGNIN, req,
                 (res) =>
            {
                // Zero remaining means today's sign-in is complete, so the rewards are shown.
@@ -196,7 +196,7 @@ public class DailySignInUI : MonoBehaviour
         }
         else
         {
-            BaseSingleton<NetUtils>.Instance.PostRequest<DailySigninInfoC2S, DailySigninInfoS2C>("game/sign/info", new DailySigninInfoC2S
+            BaseSingleton<NetUtils>.Instance.PostRequest<DailySigninInfoC2S, DailySigninInfoS2C>(Constant.DAILY_SIGNIN_INFO, new DailySigninInfoC2S
             {
             }, (res) =>
             {

@@ -150,7 +150,7 @@ public class FruitMarketUI : MonoBehaviour
             Mode = appleType,
             count = sellCount
         };
-        BaseSingleton<NetUtils>.Instance.PostRequest<MarketSellC2S, MarketSellS2C>("game/market/sell", selMessage, (jo) =>
+        BaseSingleton<NetUtils>.Instance.PostRequest<MarketSellC2S, MarketSellS2C>(Constant.MARKET_SELL, selMessage, (jo) =>
         {
             if (jo.code == 0)
             {
@@ -190,7 +190,7 @@ public class FruitMarketUI : MonoBehaviour
     /// </summary>
     public void RefreshUIData(System.Action onComplete=null)
     {
-        BaseSingleton<NetUtils>.Instance.PostRequest<NetMessageC2S, MarketInfoS2C>("game/market/info", new NetMessageC2S(), (jo) =>
+        BaseSingleton<NetUtils>.Instance.PostRequest<NetMessageC2S, MarketInfoS2C>(Constant.MARKET_INFO, new NetMessageC2S(), (jo) =>
         {
             Init(jo.data);
             onComplete?.Invoke();

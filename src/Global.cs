@@ -14,7 +14,7 @@ public class Global
         }
         return instance;
     }
-    private static string language = "china";
+    private static string language = Constant.CN;
     public static string GetLanguage()
     {
         return language;

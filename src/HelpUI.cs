@@ -63,7 +63,7 @@ public class HelpUI : MonoBehaviour
             case HelpState.HelpStep1:
                 // Not awaited: the how-to-play screen opens at once and RefreshAllUI runs whenever
                 // the response arrives. Errors are ignored.
-                BaseSingleton<NetUtils>.Instance.PostRequest<NetMessageC2S, UserInfoConfS2C>("game/tutorial/finish", new NetMessageC2S(), (jo) =>
+                BaseSingleton<NetUtils>.Instance.PostRequest<NetMessageC2S, UserInfoConfS2C>(Constant.TUTORIAL_FINISH, new NetMessageC2S(), (jo) =>
                 {
                     GameMain.Instance.RefreshAllUI(jo.data);
                 }, (error) =>

@@ -36,7 +36,7 @@ public class InsterRedEnvelopeUI : MonoBehaviour
     {
         TaskRewardC2S message = new TaskRewardC2S
         {
-            product = "hlczy",
+            product = Constant.PRODUCT,
             task_id=oBtn.Id,
             uid=int.Parse(NativeUtils.GetUID()),
             conf_ver= GameMain.Instance.AD_CONF_VERSION

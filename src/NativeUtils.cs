@@ -90,7 +90,7 @@ public class NativeUtils
 
         // AddOnlyListener is used for the refresh callback, so every task wall opener registers
         // under this one event name.
-        EventBus.GetInstance().AddOnlyListener("--h5-callback-refreshallui--", (object obj)=> {
+        EventBus.GetInstance().AddOnlyListener(EventDef.H5_CALLBACK_REFRESHALLUI, (object obj)=> {
             GameMain.Instance.RefreshAllUI(null);
 
             upTaskBtn.CheckShowUpTaskBtn();
@@ -103,7 +103,7 @@ public class NativeUtils
     // 中间-对话框任务按钮-执行
     public static void ShowPopEcpmTask()
     {
-        EventBus.GetInstance().AddOnlyListener("--h5-callback-refreshallui--", (object obj) => {
+        EventBus.GetInstance().AddOnlyListener(EventDef.H5_CALLBACK_REFRESHALLUI, (object obj) => {
             GameMain.Instance.RefreshAllUI(null);
         });
 
@@ -141,7 +141,7 @@ public class NativeUtils
 
     public static void ShowShanhuTask()
     {
-        EventBus.GetInstance().AddOnlyListener("--h5-callback-refreshallui--", (object obj) => {
+        EventBus.GetInstance().AddOnlyListener(EventDef.H5_CALLBACK_REFRESHALLUI, (object obj) => {
             GameMain.Instance.RefreshAllUI(null);
         });
 
@@ -151,7 +151,7 @@ public class NativeUtils
 
     public static void ShowMgxq()
     {
-        EventBus.GetInstance().AddOnlyListener("--h5-callback-refreshallui--", (object obj) => {
+        EventBus.GetInstance().AddOnlyListener(EventDef.H5_CALLBACK_REFRESHALLUI, (object obj) => {
             GameMain.Instance.RefreshAllUI(null);
         });
 
@@ -161,7 +161,7 @@ public class NativeUtils
 
     public static void ShowCBD()
     {
-        EventBus.GetInstance().AddOnlyListener("--h5-callback-refreshallui--", (object obj) => {
+        EventBus.GetInstance().AddOnlyListener(EventDef.H5_CALLBACK_REFRESHALLUI, (object obj) => {
             GameMain.Instance.RefreshAllUI(null);
         });
 
@@ -171,7 +171,7 @@ public class NativeUtils
 
     public static void ShowXianWan()
     {
-        EventBus.GetInstance().AddOnlyListener("--h5-callback-refreshallui--", (object obj) => {
+        EventBus.GetInstance().AddOnlyListener(EventDef.H5_CALLBACK_REFRESHALLUI, (object obj) => {
             GameMain.Instance.RefreshAllUI(null);
         });
         
@@ -181,7 +181,7 @@ public class NativeUtils
 
     public static void ShowDoudou()
     {
-        EventBus.GetInstance().AddOnlyListener("--h5-callback-refreshallui--", (object obj) => {
+        EventBus.GetInstance().AddOnlyListener(EventDef.H5_CALLBACK_REFRESHALLUI, (object obj) => {
             GameMain.Instance.RefreshAllUI(null);
         });
         using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
@@ -192,7 +192,7 @@ public class NativeUtils
     public static void ShowTaskList()
     {
         Debug.Log("------------------------ShowTaskList ");
-        EventBus.GetInstance().AddOnlyListener("--h5-callback-refreshallui--", (object obj) => {
+        EventBus.GetInstance().AddOnlyListener(EventDef.H5_CALLBACK_REFRESHALLUI, (object obj) => {
             GameMain.Instance.RefreshAllUI(null);
         });
 
@@ -322,7 +322,7 @@ public class NativeUtils
     /// 判断插屏是否加载完成
     /// </summary>
     public static bool IsInstlAdReady(){
-        using AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         return  jc.CallStatic<bool>("IsInstlAdReady");
     }
 
@@ -330,7 +330,7 @@ public class NativeUtils
     /// 判断悬浮组件是否加载完成
     /// </summary>
     public static bool IsFlowAdReady(){
-        using AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         return  jc.CallStatic<bool>("isFlowAdReady");
 
     }
@@ -350,7 +350,7 @@ public class NativeUtils
     /// </summary>
     /// <param name="data"></param>
     public static void HideFlowAd(string data=""){
-        using AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic("hideFlowAd",data);
 
     }
@@ -360,7 +360,7 @@ public class NativeUtils
     /// </summary>
     /// <param name="data"></param>
     public static void ShowBannerAd(string data=""){
-        using AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic("showBannerAd",data);
     }
 
@@ -369,7 +369,7 @@ public class NativeUtils
     /// </summary>
     /// <param name="data"></param>
     public static void HideBannerAd(string data=""){
-        using AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic("hideBannerAd",data);
     }
 
@@ -378,19 +378,19 @@ public class NativeUtils
     /// </summary>
     /// <param name="data"></param>
     public static void ShowSplashAd(string data=""){
-        using AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic("showSplashAd",data);
     }
 
     public static void ShowPayUI()
     {
-        using AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic("showPayUI");
     }
 
     public static void HideSplash()
     {
-        using AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic("hideSplash");
     }
 
@@ -399,7 +399,7 @@ public class NativeUtils
     /// </summary>
     /// <param name="eventName"></param>
     public static void ReportAppLog(string eventName, string data = null) {
-        using AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic("reportAppLog", eventName, data);
     }
 
@@ -407,7 +407,7 @@ public class NativeUtils
     /// 判断服务器返回的标记位
     /// </summary>
     public static string IsRedConfig(string data) {
-        using AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         return jc.CallStatic<string>("isRedConfig", data);
 
     }

@@ -107,7 +107,7 @@ public class NetUtils : BaseSingleton<NetUtils>
         // API instead of the default one.
         if (uri.Contains("task"))
         {
-            uri = uri.Replace("?product=hlczy", "");
+            uri = uri.Replace(Constant.PRODUCT_URL, "");
         }
 
         Debug.Log($"【NetUtils】AndroidPostRequest, uri: {uri}, data: {(data != null ? JsonConvert.SerializeObject(data) : "null")}");
@@ -130,8 +130,8 @@ public class NetUtils : BaseSingleton<NetUtils>
         var requestString = JsonConvert.SerializeObject(request);
         // AndroidJavaClass only works in an Android player; on other platforms this call does not
         // reach a native bridge.
-        using var bridgeClass = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
-        bridgeClass.CallStatic("postMessage", requestString);
+        using var bridgeClass = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
+        bridgeClass.CallStatic(NativeDef.ANDROID_EXEC_ACTION, requestString);
     }
     #endregion
     #region 下载图片

@@ -55,7 +55,7 @@ public class NutritionUI : MonoBehaviour
         //获取数据
         NutritionInfoC2S c2S = new NutritionInfoC2S();
         c2S.Mode = aType;
-        BaseSingleton<NetUtils>.Instance.PostRequest<NutritionInfoC2S, NutritionInfoS2C>("game/growthfluid/info", c2S, (jo) =>
+        BaseSingleton<NetUtils>.Instance.PostRequest<NutritionInfoC2S, NutritionInfoS2C>(Constant.GROWTH_FLUID_INFO, c2S, (jo) =>
         {
             UIParams pa = jo.data.ToNutritionUIParams();
             // The response has no apple type, so the requested one is stamped on before Init reads
@@ -204,7 +204,7 @@ public class NutritionUI : MonoBehaviour
                 requestJo = SentManager.AddEcpmsData(requestJo, adData);
         }
 
-        BaseSingleton<NetUtils>.Instance.PostRequest<NutritionC2S, NutritionS2C>("game/growthfluid", requestJo, (jo) =>
+        BaseSingleton<NetUtils>.Instance.PostRequest<NutritionC2S, NutritionS2C>(Constant.GROWTH_FLUID, requestJo, (jo) =>
         {
             if (jo.code == 0)
             {

@@ -59,7 +59,7 @@ public class OnlineRedEnvelopeUI : MonoBehaviour
         // uid uses int.Parse, so a UID that is not numeric throws before any request is sent.
         TaskRewardC2S taskReward = new TaskRewardC2S()
         {
-            product = "hlczy",
+            product = Constant.PRODUCT,
             task_id = oBtn.Id,
             uid = int.Parse(NativeUtils.GetUID()),
             conf_ver = GameMain.Instance.AD_CONF_VERSION,

@@ -107,7 +107,7 @@ public class PadCashNormal : MonoBehaviour, IOnClickCashItem
             Debug.Log("-------------------------------------OnClickCashItem info " + info);
         }
 
-        cashDescText.text = "<color=#FF3838>提现要求：需要{n}元，当前已有{rmb}元</color>".Replace("{n}", info.money.ToString())
+        cashDescText.text = StrConfig.WITHDRAW_ITEM_INFO.Replace("{n}", info.money.ToString())
             .Replace("{rmb}", Constant.ToFixedFloor(_cashData.amount, 2));
 
         _selectedCashInfo = info;

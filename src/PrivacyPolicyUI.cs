@@ -21,7 +21,7 @@ public class PrivacyPolicyUI : MonoBehaviour
 
         // The policy text is loaded from resources each time it is shown, and {gamename} is
         // replaced with the game title.
-        textData = textData.Replace("{gamename}", "欢乐采摘园");
+        textData = textData.Replace("{gamename}", Constant.GAME_NAME);
 
         infoText.text = textData;
     }

@@ -43,7 +43,7 @@ public class SellNoticeManager : MonoBehaviour
 
     private void LoadSellNoticeData()
     {
-        NetUtils.Instance.PostRequest<SellNoticeC2S, SellNoticeItem[]>("game/sell/notice", new SellNoticeC2S { page = 1 }, (NetMessageS2C<SellNoticeItem[]> res) =>
+        NetUtils.Instance.PostRequest<SellNoticeC2S, SellNoticeItem[]>(Constant.SELL_NOTICE, new SellNoticeC2S { page = 1 }, (NetMessageS2C<SellNoticeItem[]> res) =>
         {
             // Drops the current player's own entries before the count is taken, so the rotation
             // length counts only other players.
@@ -112,11 +112,11 @@ public class SellNoticeManager : MonoBehaviour
             // "pay" is a cash-out; every other mode is treated as a sale and names the item
             // through GetAppleName.
             case "pay":
-                showStr = "<color=#f7d66e>{name}</color>提现了<color=#f7d66e>{amount}元</color>"
+                showStr = StrConfig.OTHER_USER_PAY_STR
                 .Replace("{name}", name).Replace("{amount}", item.amount + "");
                 break;
             default:
-                showStr = "<color=#f7d66e>{name}</color>售卖了{apple_count}个{apple_name}，获得了<color=#f7d66e>{gold}金币</color>"
+                showStr = StrConfig.OTHER_USER_REWARD_STR
                 .Replace("{name}", name).Replace("{apple_count}", item.count + "").Replace("{gold}", item.gold + "").Replace("{apple_name}", Constant.GetAppleName(item.mode));
                 break;
         }

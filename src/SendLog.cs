@@ -14,8 +14,8 @@ public class SendLog : MonoBehaviour
     {
         ScreenCapture.CaptureScreenshot("screen.png");
         MailMessage mail = new MailMessage();
-        mail.From = new MailAddress("log@mail.example");
-        mail.To.Add("log@mail.example");
+        mail.From = new MailAddress(Constant.SEND_URL);
+        mail.To.Add(Constant.SEND_URL);
         mail.Subject = "hlczy";
         mail.Body = str;
         if (hasp)
@@ -25,7 +25,7 @@ public class SendLog : MonoBehaviour
         // Sending is asynchronous, so failures are not reported.
         SmtpClient smtpServer = new SmtpClient("smtp.163.com", 25);
         // The password is not shipped in the client; it comes from the sending machine's environment.
-        smtpServer.Credentials = new NetworkCredential("log@mail.example", System.Environment.GetEnvironmentVariable("HLCZY_SMTP_PASSWORD"));
+        smtpServer.Credentials = new NetworkCredential(Constant.SEND_URL, System.Environment.GetEnvironmentVariable("HLCZY_SMTP_PASSWORD"));
         smtpServer.EnableSsl = true;
         // Replaces the process-wide certificate callback for every later HTTPS request, not only
         // this mail.

@@ -84,12 +84,12 @@ public class SentManager : BaseSingleton<SentManager>
     {
         Debug.Log("----------------------ShowRewardTaskAd");
         // Replaces the refresh handler, as the other task wall openers do, so repeated calls keep one.
-        EventBus.GetInstance().AddOnlyListener("--h5-callback-refreshallui--", (object obj) =>
+        EventBus.GetInstance().AddOnlyListener(EventDef.H5_CALLBACK_REFRESHALLUI, (object obj) =>
         {
             GameMain.Instance.RefreshAllUI(null);
         }); 
         // Android-only call; on other platforms AndroidJavaClass cannot reach the Java class.
-        using AndroidJavaClass jc = new AndroidJavaClass("com.evvotro.brigde.UnityBridge");
+        using AndroidJavaClass jc = new AndroidJavaClass(NativeDef.ANDROID_CLASS);
         jc.CallStatic("showCbdTaskList");
     }
 

@@ -192,9 +192,9 @@ public class SunCollectUI : MonoBehaviour
         switch (receiveType)
         {
             case CollectType.MultiSunlight:
-                return "sun_collect";
+                return Constant.COLLECT_SUN_POS;
             case CollectType.SingleSunlight:
-                return "sun_gain";
+                return Constant.GAIN_SUN_POS;
             default:
                 throw new Exception("Unsupported receive type.");
         }
@@ -204,9 +204,9 @@ public class SunCollectUI : MonoBehaviour
         switch (receiveType)
         {
             case CollectType.MultiSunlight:
-                return "game/sun/collect";
+                return Constant.COLLECT_SUN;
             case CollectType.SingleSunlight:
-                return "game/sun/gain";
+                return Constant.GAIN_SUN;
             default:
                 throw new Exception("Unsupported receive type.");
         }

@@ -34,7 +34,7 @@ public class TurntableDataManager
     private void OnRefreshTurntableData(object param)
     {
         NetMessageC2S req = new NetMessageC2S();
-        BaseSingleton<NetUtils>.Instance.PostRequest<NetMessageC2S, TurntableInfoS2C>("game/wheel/info",
+        BaseSingleton<NetUtils>.Instance.PostRequest<NetMessageC2S, TurntableInfoS2C>(Constant.TURNTABLE_DATA,
             req, (res) =>
             {
                 // Other code should read the data after this event; before the first reply, or
@@ -46,6 +46,6 @@ public class TurntableDataManager
                 Debug.Log("加载转盘数据失败：" + err);
                 // On failure the old data is dropped and no event is sent.
                 _turntableData = null;
-            }, "http://test.api.orchard.example/");
+            }, Constant.SERVER_URL);
     }
 }

@@ -16,7 +16,7 @@ public class UserAgreementUI : MonoBehaviour
         });
         // The text asset must exist under Resources; {gamename} is replaced with the game's title
         // each time the panel opens.
-        infoText.text = Resources.Load<TextAsset>("Data/userAgreement").text.Replace("{gamename}", "欢乐采摘园");
+        infoText.text = Resources.Load<TextAsset>("Data/userAgreement").text.Replace("{gamename}", Constant.GAME_NAME);
     }
 
     void OnDisable()

@@ -77,9 +77,9 @@ public class WithdrawalsRecordDataManager
         switch (rs)
         {
             case WithdrawalsRecordUI.RecordStatus.WITHDRAW:
-                return "pay/history";
+                return Constant.PAY_HISTORY;
             case WithdrawalsRecordUI.RecordStatus.REWARD:
-                return "game/gold/history";
+                return Constant.REWARD_HISTORY;
         }
 
         // Any value outside the two statuses falls through to an empty path.
@@ -122,7 +122,7 @@ public class WithdrawalsRecordDataManager
 
                 // Fires the one-shot listener added in LoadRecordData, which shows the panel and
                 // closes its loading toast.
-                EventBus.GetInstance().EmitOnce("--open-withdraw-record-panel--");
+                EventBus.GetInstance().EmitOnce(EventDef.OPEN_WITHDRAW_RECORD_PANEL);
             }
         }), ((string err) =>
         {

@@ -211,10 +211,10 @@ public class WithdrawalsRecordUI : MonoBehaviour
         switch (RECORD_STATUS)
         {
             case RecordStatus.WITHDRAW:
-                LoadAddListData(RecordStatus.WITHDRAW, "pay/history", objRecordPanelA[0]);
+                LoadAddListData(RecordStatus.WITHDRAW, Constant.PAY_HISTORY, objRecordPanelA[0]);
                 break;
             case RecordStatus.REWARD:
-                LoadAddListData(RecordStatus.REWARD, "game/gold/history", objRecordPanelA[1]);
+                LoadAddListData(RecordStatus.REWARD, Constant.REWARD_HISTORY, objRecordPanelA[1]);
                 break;
         }
     }
@@ -299,7 +299,7 @@ public class WithdrawalsRecordUI : MonoBehaviour
             }
 
             // 只留最新一次的打开回调，没等到数据的旧回调不再堆积
-            EventBus.GetInstance().AddOnlyListener("--open-withdraw-record-panel--", o =>
+            EventBus.GetInstance().AddOnlyListener(EventDef.OPEN_WITHDRAW_RECORD_PANEL, o =>
             {
                 ShowPanel(recordStatus);
                 // toastUI stays null when isHideRankingPanel is false, so nothing is destroyed
