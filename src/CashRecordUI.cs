@@ -77,10 +77,10 @@ public class CashRecordUI : MonoBehaviour
         // Child rows are reused across openings, and new ones are created only when the total
         // exceeds the children already there.
         int num = _itemCount + items.Length;
-        int existdItemNum = svRecordList.content.transform.childCount;
-        if (num > existdItemNum)
+        int existedItemNum = svRecordList.content.transform.childCount;
+        if (num > existedItemNum)
         {
-            for (int i = 0; i < num - existdItemNum; i++)
+            for (int i = 0; i < num - existedItemNum; i++)
             {
                 Instantiate(prefabRecordItem, svRecordList.content.transform);
             }

@@ -267,26 +267,26 @@ public static class Constant
     {
         hex = hex.Replace("0x", string.Empty);
         hex = hex.Replace("#", string.Empty);
-        var cbue = 0xFF;
+        var maxByte = 0xFF;
 
-        var a = cbue;
+        var a = maxByte;
         var r = byte.Parse(hex.Substring(0, 2), NumberStyles.HexNumber);
         var g = byte.Parse(hex.Substring(2, 2), NumberStyles.HexNumber);
         var b = byte.Parse(hex.Substring(4, 2), NumberStyles.HexNumber);
 
-        float cbueSum = cbue;
+        float maxByteF = maxByte;
         // With a still 255, this yields 1; it is replaced only when an alpha byte is present.
-        float v = cbueSum / a;
-        float rf = r / cbueSum;
-        float gf = g / cbueSum;
-        float bf = b / cbueSum;
+        float v = maxByteF / a;
+        float rf = r / maxByteF;
+        float gf = g / maxByteF;
+        float bf = b / maxByteF;
 
         // Length is checked after the prefixes are stripped, so "#ff000080" gives alpha 128/255,
         // about 0.5.
         if (hex.Length == 8)
         {
             a = byte.Parse(hex.Substring(6, 2), NumberStyles.HexNumber);
-            v = a / cbueSum;
+            v = a / maxByteF;
         }
         return new Color(rf, gf, bf, v);
     }
@@ -393,7 +393,7 @@ public static class Constant
     /// Milliseconds plus a counter that grows by about 57.2958 per call, so two keys made in the
     /// same millisecond still differ. The float text is concatenated, not added.
     /// </summary>
-    public static string GetEventKay()
+    public static string GetEventKey()
     {
         TimeSpan cha = (DateTime.UtcNow - new DateTime(1970, 1, 1));
         keyL += 180 / Mathf.PI;
@@ -768,7 +768,7 @@ public static class Constant
     }
 
     /// <summary>
-    /// Inverse of Base64Eecode: the string is encoded twice, so it must be decoded twice.
+    /// Inverse of Base64Encode: the string is encoded twice, so it must be decoded twice.
     /// </summary>
     public static string Base64Decode(string str)
     {
@@ -777,7 +777,7 @@ public static class Constant
         return Encoding.Default.GetString(bytes);
     }
 
-    public static string Base64Eecode(string str)
+    public static string Base64Encode(string str)
     {
         string str1 = Convert.ToBase64String(Encoding.Default.GetBytes(str));
         return Convert.ToBase64String(Encoding.Default.GetBytes(str1));

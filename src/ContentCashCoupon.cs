@@ -41,7 +41,7 @@ public class ContentCashCoupon : MonoBehaviour
         }
 
         btnCash.onClick.AddListener(OnClickedCash);
-        btnMoreReward.onClick.AddListener(OnClickeMoreRewardBtn);
+        btnMoreReward.onClick.AddListener(OnClickMoreRewardBtn);
 
         OnReLayoutSV();
     }
@@ -88,7 +88,7 @@ public class ContentCashCoupon : MonoBehaviour
         });
     }
 
-    private void OnClickeMoreRewardBtn()
+    private void OnClickMoreRewardBtn()
     {
     }
 

@@ -63,12 +63,12 @@ public class EffectsManager : MonoBehaviour
     }
     public BubbleTips ShowBubbleTips(Vector3 wP, string title, string msg)
     {
-        var bubbleTips1 = Instantiate(bubbleTipsPrf, GameMain.Instance.gameMenu.transform);
-        bubbleTips1.transform.position = wP;
-        bubbleTips1.transform.localPosition += Vector3.up * 100;
-        bubbleTips1.SetInfo(title, msg);
+        var bubbleTips = Instantiate(bubbleTipsPrf, GameMain.Instance.gameMenu.transform);
+        bubbleTips.transform.position = wP;
+        bubbleTips.transform.localPosition += Vector3.up * 100;
+        bubbleTips.SetInfo(title, msg);
 
-        return bubbleTips1;
+        return bubbleTips;
     }
 
     /// <summary>

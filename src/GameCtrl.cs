@@ -557,7 +557,7 @@ public class GameCtrl : MonoBehaviour
     }
 
     public TopToastUI laseTopToast = null;
-    GameObject laseToastUI = null;
+    GameObject lastToastUI = null;
     /// <summary>
     /// Returns null without creating anything when both msg and title are empty, as judged by
     /// Constant.IsNullStr.
@@ -570,21 +570,21 @@ public class GameCtrl : MonoBehaviour
 
         // Only one plain toast exists at a time. The previous one is destroyed immediately, not at
         // end of frame, so it never overlaps the new one.
-        if (laseToastUI != null)
+        if (lastToastUI != null)
         {
-            DestroyImmediate(laseToastUI);
+            DestroyImmediate(lastToastUI);
         }
 
         // Plain toasts go under the main canvas, while top toasts go under the game menu.
         GameObject g = Instantiate(toastUIPrf, GameMain.Instance.mainCanvas.transform);
-        laseToastUI = g;
+        lastToastUI = g;
 
         g.GetComponent<ToastUI>().Init(msg, title, time);
         return g;
     }
 
     /// <summary>
-    /// Same as for top toasts: a destroyed object stays in laseToastUI and compares as null, so the
+    /// Same as for top toasts: a destroyed object stays in lastToastUI and compares as null, so the
     /// check in OpenToastUI skips it.
     /// </summary>
     public void CloseToastUI(GameObject obj) {

@@ -43,10 +43,10 @@ public class NativeAsyncApi : BaseSingleton<NativeAsyncApi>
     /// <summary>
     /// 原生回调方法
     /// </summary>
-    public void OnMessageReceives(params object[] ags)
+    public void OnMessageReceives(params object[] args)
     {
-        Debug.Log($"{TAG}-------------------111-OnMessageReceive: "+(string)ags[0]);
-        NativeCallbackData obj = JsonConvert.DeserializeObject<NativeCallbackData>((string)ags[0]);
+        Debug.Log($"{TAG}-------------------111-OnMessageReceive: "+(string)args[0]);
+        NativeCallbackData obj = JsonConvert.DeserializeObject<NativeCallbackData>((string)args[0]);
 
         string handler = obj.handler;
         // An unknown key throws below, so each reply must carry a key that is still registered.
@@ -82,7 +82,7 @@ public class NativeAsyncApi : BaseSingleton<NativeAsyncApi>
     public string AddMessageHandler<T>(Action<T> cbSuccess = null, Action<string> cbFail = null, bool autoRemove = true)
     {
         // 随机生成key
-        string key = Constant.GetEventKay();
+        string key = Constant.GetEventKey();
 
         var handler = new Handler<T>(cbSuccess, cbFail, autoRemove);
         // Dictionary.Add throws if the generated key already exists.

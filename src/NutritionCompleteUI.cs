@@ -59,30 +59,30 @@ public class NutritionCompleteUI : MonoBehaviour
         LeanTween.cancel(gameObject);
     }
 
-    public static UIParams.NutritionProgressItem[] GetNutritionProgressData(UserInfoConfS2C.TreeFruitItem rfiA)
+    public static UIParams.NutritionProgressItem[] GetNutritionProgressData(UserInfoConfS2C.TreeFruitItem treeFruit)
     {
-        return GetNutritionProgressData(new UserInfoConfS2C.TreeFruitItem[] {rfiA});
+        return GetNutritionProgressData(new UserInfoConfS2C.TreeFruitItem[] {treeFruit});
     }
 
     /// <summary>
     /// Keeps the largest progress value of each fruit and drops fruits whose best is 0 or less.
     /// </summary>
-    public static UIParams.NutritionProgressItem[] GetNutritionProgressData(UserInfoConfS2C.TreeFruitItem[] rfiA)
+    public static UIParams.NutritionProgressItem[] GetNutritionProgressData(UserInfoConfS2C.TreeFruitItem[] treeFruitA)
     {
         List<UIParams.NutritionProgressItem> list = new List<UIParams.NutritionProgressItem>();
-        for (int i = 0; i < rfiA.Length; i++)
+        for (int i = 0; i < treeFruitA.Length; i++)
         {
             UIParams.NutritionProgressItem p = new UIParams.NutritionProgressItem()
             {
-                appleType = rfiA[i].mode,
+                appleType = treeFruitA[i].mode,
                 upProgress = 0
             };
-            for (int j = 0; j < rfiA[i].progress.Length; j++)
+            for (int j = 0; j < treeFruitA[i].progress.Length; j++)
             {
                 {
-                    if (rfiA[i].progress[j] > p.upProgress)
+                    if (treeFruitA[i].progress[j] > p.upProgress)
                     {
-                        p.upProgress = (float) rfiA[i].progress[j];
+                        p.upProgress = (float) treeFruitA[i].progress[j];
                     }
                 }
             }

@@ -22,7 +22,7 @@ public class PromptButton : MonoBehaviour
     float shakingAge = 15f;
     public bool isOpenTips = false;
 
-    public void SetRewardelpNum(int num)
+    public void SetRewardHelpNum(int num)
     {
         tipsText.text = string.Format("看完1次广告:提示+" + num);
     }

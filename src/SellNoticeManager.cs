@@ -56,12 +56,12 @@ public class SellNoticeManager : MonoBehaviour
         });
     }
 
-    private void SetData(SellNoticeItem[] sniA)
+    private void SetData(SellNoticeItem[] items)
     {
         string myUid = NativeUtils.GetUID();
-        List<SellNoticeItem> l = new List<SellNoticeItem>(sniA);
+        List<SellNoticeItem> list = new List<SellNoticeItem>(items);
         // The uid is compared as a string because GetUID returns a string.
-        sellNoticeData = l.FindAll((SellNoticeItem a) =>
+        sellNoticeData = list.FindAll((SellNoticeItem a) =>
         {
             return !a.uid.ToString().Equals(myUid);
         }).ToArray();

@@ -8,9 +8,9 @@ public class SendLog : MonoBehaviour
 {
     /// <summary>
     /// Always captures the screenshot. CaptureScreenshot writes at the end of the frame, so
-    /// attaching it with hasp in the same call may find no file or the previous one.
+    /// attaching it with hasScreenshot in the same call may find no file or the previous one.
     /// </summary>
-    public static void Send(string str, bool hasp = false)
+    public static void Send(string str, bool hasScreenshot = false)
     {
         ScreenCapture.CaptureScreenshot("screen.png");
         MailMessage mail = new MailMessage();
@@ -18,7 +18,7 @@ public class SendLog : MonoBehaviour
         mail.To.Add(Constant.SEND_URL);
         mail.Subject = "hlczy";
         mail.Body = str;
-        if (hasp)
+        if (hasScreenshot)
         {
             mail.Attachments.Add(new Attachment("screen.png"));
         }

@@ -75,9 +75,9 @@ public class SentManager : BaseSingleton<SentManager>
         EventBus.GetInstance().Emit(EventDef.WX_LOGIN_SUCCESS,null);
     }
 
-    public void OnMessageReceive(string ags)
+    public void OnMessageReceive(string message)
     {
-        BaseSingleton<NativeAsyncApi>.Instance.OnMessageReceives(ags);
+        BaseSingleton<NativeAsyncApi>.Instance.OnMessageReceives(message);
     }
 
     public void ShowRewardTaskAd()

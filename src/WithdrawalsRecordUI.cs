@@ -34,7 +34,7 @@ public class WithdrawalsRecordUI : MonoBehaviour
     /// <summary>
     /// Last scroll position. y is 1 at the top and 0 at the bottom.
     /// </summary>
-    private Vector2 svvcV2; //向上滑动获取y为1，向下为0；
+    private Vector2 scrollPosition; //向上滑动获取y为1，向下为0；
 
     public static WithdrawalsRecordUI GetInstance()
     {
@@ -49,7 +49,7 @@ public class WithdrawalsRecordUI : MonoBehaviour
 
     private void OnScrollViewValueChanged(Vector2 v2)
     {
-        svvcV2 = v2;
+        scrollPosition = v2;
     }
 
     private void OnEnable()
@@ -203,7 +203,7 @@ public class WithdrawalsRecordUI : MonoBehaviour
     public void OnScrollViewEndDrag(string panelName)
     {
         // Only a drag released at the very bottom, y of 0 or less, requests the next page.
-        if (svvcV2.y > 0)
+        if (scrollPosition.y > 0)
         {
             return;
         }
