@@ -368,22 +368,22 @@ public static class Constant
     /// The default false makes the cache-busting query use milliseconds, while GetTimeStamp
     /// defaults to seconds.
     /// </summary>
-    public static string GetTimeStampStr(bool bflag = false)
+    public static string GetTimeStampStr(bool inSeconds = false)
     {
-        return "?v=" + GetTimeStamp(bflag);
+        return "?v=" + GetTimeStamp(inSeconds);
     }
 
-    public static long GetTimeStamp(bool bflag = true)
+    public static long GetTimeStamp(bool inSeconds = true)
     {
         TimeSpan cha = (DateTime.UtcNow - new DateTime(1970, 1, 1));
         long t;
-        if (bflag)
+        if (inSeconds)
         {
-            t = (long)Convert.ToInt64(cha.TotalSeconds);
+            t = Convert.ToInt64(cha.TotalSeconds);
         }
         else
         {
-            t = (long)Convert.ToInt64(cha.TotalMilliseconds);
+            t = Convert.ToInt64(cha.TotalMilliseconds);
         }
         return t;
     }
@@ -397,7 +397,7 @@ public static class Constant
     {
         TimeSpan cha = (DateTime.UtcNow - new DateTime(1970, 1, 1));
         keyL += 180 / Mathf.PI;
-        long t = (long)Convert.ToInt64(cha.TotalMilliseconds);
+        long t = Convert.ToInt64(cha.TotalMilliseconds);
         return t + keyL.ToString();
     }
 
@@ -565,11 +565,11 @@ public static class Constant
         if (obj != null)
         {
             StopSwayAnimation(obj);
-            obj.gameObject.LeanRotateZ(-15f, 0.1f).setOnComplete(() =>
+            obj.gameObject.LeanRotateZ(-shakingAge, 0.1f).setOnComplete(() =>
             {
                 obj.gameObject.LeanRotateZ(shakingAge, shakingV).setOnComplete(() =>
                 {
-                    obj.gameObject.LeanRotateZ(-15f, shakingV).setOnComplete(() =>
+                    obj.gameObject.LeanRotateZ(-shakingAge, shakingV).setOnComplete(() =>
                     {
                         obj.gameObject.LeanRotateZ(0, 0.1f);
                     });

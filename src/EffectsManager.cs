@@ -233,7 +233,7 @@ public class EffectsManager : MonoBehaviour
         LeanTween.scale(obj, Vector3.one * 0.9f, 0.75f)
         .setOnComplete(() =>
         {
-            LeanTween.scale(obj, Vector3.one * 1, 0.75f)
+            LeanTween.scale(obj, Vector3.one, 0.75f)
             .setOnComplete(() =>
             {
                 PlayBtnScaleAnima(obj);
@@ -434,10 +434,10 @@ public class EffectsManager : MonoBehaviour
     {
         LeanTween.cancel(obj);
         // Random fade durations of 0.2 to 1 second for each half make the flashing irregular.
-        var tS = UnityEngine.Random.Range(0.2f, 1.0f) * 1.0f;
+        var tS = UnityEngine.Random.Range(0.2f, 1.0f);
         FadeIn(obj, tS, () =>
         {
-            var tS2 = UnityEngine.Random.Range(0.2f, 1.0f) * 1.0f;
+            var tS2 = UnityEngine.Random.Range(0.2f, 1.0f);
             FadeOut(obj, tS2, () =>
             {
                 StartFlashAnima(obj);
@@ -554,9 +554,7 @@ public class EffectsManager : MonoBehaviour
                     treeTrf.gameObject.LeanScale(new Vector3(1.005f, 0.985f, 1), 0.15f)
                     .setOnComplete(() =>
                     {
-                        var T = 0.1f;
-
-                        treeTrf.gameObject.LeanScale(new Vector3(1f, 1f, 1), T)
+                        treeTrf.gameObject.LeanScale(new Vector3(1f, 1f, 1), 0.1f)
                         .setOnComplete(() =>
                         {
                             onComplete?.Invoke();

@@ -162,7 +162,7 @@ public class UserInfoConfS2C
     public OnlineRedPacketsInfo[] red_packets = new OnlineRedPacketsInfo[0];
 
     // 游戏状态
-    public int game_state = GameState.def.GetHashCode();
+    public int game_state = (int)GameState.def;
 
     /// <summary>
     /// Returns the count for the first entry with a matching mode, or 0 when none matches; throws

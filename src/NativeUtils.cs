@@ -53,7 +53,7 @@ public class NativeUtils
                   cbFail?.Invoke("全屏视频广告未看完");
                   return;
               }
-            var result = JsonUtility.FromJson<RewardAdCbData>(((JObject)res).ToString());
+            var result = JsonUtility.FromJson<RewardAdCbData>(res.ToString());
               if (result.is_complete)
               {
                 

@@ -234,9 +234,6 @@ public class NetUtils : BaseSingleton<NetUtils>
         }
 
         using var unityWeb = UnityWebRequest.Post(url, formData);
-        {
-            var contentType = unityWeb.uploadHandler?.contentType;
-        }
 
         yield return unityWeb.SendWebRequest();
 

@@ -27,8 +27,7 @@ public class NutritionBtn : MonoBehaviour
 
     void Start()
     {
-        var btn = transform.GetComponent<Button>();
-        btn.onClick.AddListener(OnClickBtn);
+        transform.GetComponent<Button>().onClick.AddListener(OnClickBtn);
     }
 
     public void HideIcon()
@@ -41,7 +40,7 @@ public class NutritionBtn : MonoBehaviour
     {
         // Sprite arrays are indexed by the enum value of mode, so each array needs one entry per
         // mode in enum order.
-        iconImage.sprite = iconSpriteA[_params.mode.GetHashCode()];
+        iconImage.sprite = iconSpriteA[(int)_params.mode];
         iconImage.SetNativeSize();
     }
 
@@ -108,7 +107,7 @@ public class NutritionBtn : MonoBehaviour
         timerText.gameObject.SetActive(false);
         iconGray.gameObject.SetActive(true);
         btn.interactable = false;
-        titleImage.sprite = titleSpriteA[_params.mode.GetHashCode()];
+        titleImage.sprite = titleSpriteA[(int)_params.mode];
         titleImage.SetNativeSize();
         infoText.text = "今日已用完";
     }
@@ -123,7 +122,7 @@ public class NutritionBtn : MonoBehaviour
         timerText.gameObject.SetActive(false);
         iconGray.gameObject.SetActive(false);
         btn.interactable = true;
-        titleImage.sprite = titleSpriteA[_params.mode.GetHashCode()];
+        titleImage.sprite = titleSpriteA[(int)_params.mode];
         titleImage.SetNativeSize();
         SetInfoTextTimes();
         StartBtnAnimation();
@@ -160,8 +159,7 @@ public class NutritionBtn : MonoBehaviour
         {
             _params.left_second = 0;
 
-            var btn2 = transform.GetComponent<Button>();
-            btn2.enabled = true;
+            transform.GetComponent<Button>().enabled = true;
             InitOkUI();
         });
     }
@@ -176,8 +174,7 @@ public class NutritionBtn : MonoBehaviour
     /// </summary>
     public void StartBtnAnimation()
     {
-        // The 00.2f is 0.2.
-        EffectsManager.GetInstance().StartShakingAnimation(animaGroup, 00.2f, 15);
+        EffectsManager.GetInstance().StartShakingAnimation(animaGroup, 0.2f, 15);
     }
 
     /// <summary>

@@ -33,7 +33,6 @@ public class NutritionCompleteUI : MonoBehaviour
         // Each fruit goes on its own line; only the first line has no leading newline.
         for (int i = 0; i < _params.nutritionProgressItems.Length; i++)
         {
-            var e = _params.nutritionProgressItems[i];
             string s1 = i == 0 ? "" : "\n";
             // upProgress is a fraction, so 0.125 shows as 12.5 before formatting.
             infoStr +=
@@ -79,11 +78,9 @@ public class NutritionCompleteUI : MonoBehaviour
             };
             for (int j = 0; j < treeFruitA[i].progress.Length; j++)
             {
+                if (treeFruitA[i].progress[j] > p.upProgress)
                 {
-                    if (treeFruitA[i].progress[j] > p.upProgress)
-                    {
-                        p.upProgress = (float) treeFruitA[i].progress[j];
-                    }
+                    p.upProgress = treeFruitA[i].progress[j];
                 }
             }
 

@@ -27,10 +27,10 @@ public class NutritionEffect : MonoBehaviour
     public void SetState(State s, float timeRate)
     {
         STATE = s;
-        animator.SetInteger("state", STATE.GetHashCode());
+        animator.SetInteger("state", (int)STATE);
         // Speed is 1 + timeRate; the timeRate passed in, not the field, sets it, so 0.6 plays at
         // 1.6x.
-        animator.speed = (1 + timeRate) / 1;
+        animator.speed = 1 + timeRate;
     }
 
     private int index;

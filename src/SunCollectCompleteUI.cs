@@ -28,7 +28,6 @@ public class SunCollectCompleteUI : MonoBehaviour
     public void Init(UIParams m_uIParams)
     {
         _uIParams = m_uIParams;
-        m_uIParams.rewardType.ToString();
         // The rate is truncated to an int, so 2.9 shows as 2; 0 is treated as 1.
         int adRate = (int)m_uIParams.rate;
         if (adRate == 0)

@@ -215,7 +215,7 @@ public class SunCollectUI : MonoBehaviour
     {
         // 0 is mapped to 1, so a rate of 0 shows the first sprite; other values outside
         // 1..spRates.Length index out of range.
-        if ((adRate < 1 || adRate > spRates.Length))
+        if (adRate < 1 || adRate > spRates.Length)
         {
             if (adRate == 0)
             {

@@ -129,14 +129,13 @@ public class WithdrawalsRecordUI : MonoBehaviour
     {
         for (var i = 0; i < titleA.Length; i++)
         {
-            // GetHashCode of an enum equals its underlying int here, 0 or 1.
-            titleA[i].gameObject.SetActive(i == recordStatus.GetHashCode());
+            titleA[i].gameObject.SetActive(i == (int)recordStatus);
         }
     }
 
     private void ShowBtnBg(RecordStatus recordStatus)
     {
-        btnBg.sprite = btnBgSA[recordStatus.GetHashCode()];
+        btnBg.sprite = btnBgSA[(int)recordStatus];
     }
 
 
@@ -148,7 +147,7 @@ public class WithdrawalsRecordUI : MonoBehaviour
     {
         for (var i = 0; i < objRecordPanelA.Length; i++)
         {
-            objRecordPanelA[i].gameObject.SetActive(i == recordStatus.GetHashCode());
+            objRecordPanelA[i].gameObject.SetActive(i == (int)recordStatus);
         }
     }
 
@@ -156,7 +155,7 @@ public class WithdrawalsRecordUI : MonoBehaviour
     private void OnLoadDataSuccess(object param)
     {
         var rankData = (PayHistoryS2C[])param;
-        SetAdvanceListData(objRecordPanelA[RECORD_STATUS.GetHashCode()], rankData);
+        SetAdvanceListData(objRecordPanelA[(int)RECORD_STATUS], rankData);
     }
 
     private void SetAdvanceListData(WithdrawRecordPanel panel, PayHistoryS2C[] data)

@@ -46,7 +46,6 @@ namespace UnityEngine.Networking
     public class UploadHandler
     {
         internal HttpContent content;
-        public string contentType => content?.Headers.ContentType?.ToString();
     }
 
     public class DownloadHandler
