@@ -15,7 +15,7 @@ public class CashItemInfo
     public float money;
     public int gold;
     public int coupon;
-    public int clockIndays;
+    public int clockInDays;
     public int weigh;
     public string cashDesc;
     public bool disabled;

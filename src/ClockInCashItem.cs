@@ -27,13 +27,13 @@ public class ClockInCashItem : MonoBehaviour, ICashItem
         this._cashItemInfo = info;
         this._clickHandler = clickHandler;
 
-        textTitle.text = "连续打卡" + info.clockIndays + "天";
+        textTitle.text = "连续打卡" + info.clockInDays + "天";
         textMoney.text = Constant.ToFixedFloor(info.money, 2) + "元";
 
         // A disabled item starts greyed out and MaybeSelect leaves it so.
         if (info.disabled)
         {
-            ToDisbale();
+            ToDisable();
         }
         else
         {
@@ -111,7 +111,7 @@ public class ClockInCashItem : MonoBehaviour, ICashItem
         imgBgNormal.gameObject.SetActive(true);
     }
 
-    private void ToDisbale()
+    private void ToDisable()
     {
         textMoney.color = colorDisabledMoney;
 

@@ -93,11 +93,11 @@ public class FruitMarketUI : MonoBehaviour
     public void Init(MarketInfoS2C m_params)
     {
         _params = m_params;
-        MarketInfoS2C.MarketItem goleenAppleItem = _params.GetItemData(Apple.AppleType.golden);
+        MarketInfoS2C.MarketItem goldenAppleItem = _params.GetItemData(Apple.AppleType.golden);
         MarketInfoS2C.MarketItem redAppleItem = _params.GetItemData(Apple.AppleType.red);
-        goldenAppleNumText.text = string.Format("{0}", goleenAppleItem.owned);
+        goldenAppleNumText.text = string.Format("{0}", goldenAppleItem.owned);
         redAppleNumText.text = string.Format("{0}", redAppleItem.owned);
-        goldenSellApplePanel.SetSellNum(1, goleenAppleItem.owned);
+        goldenSellApplePanel.SetSellNum(1, goldenAppleItem.owned);
         redSellApplePanel.SetSellNum(1, redAppleItem.owned);
     }
     private void InitRedApplePrice()
@@ -157,11 +157,9 @@ public class FruitMarketUI : MonoBehaviour
                 //加载成功
                 var gameData = jo.data.game_info;
                 // Spendable gold is total minus used; e.g. total 500 and used 120 give 380.
-                decimal newGold = (decimal)(gameData.total_gold - gameData.used_gold);
+                decimal newGold = gameData.total_gold - gameData.used_gold;
 
-                decimal targetNum = newGold;
-
-                Debug.Log($"-----------------OnClickSellAllBtn targetNum {targetNum}");
+                Debug.Log($"-----------------OnClickSellAllBtn targetNum {newGold}");
                 GameCtrl.Instance.OpenReceiveCompleteUI(new ReceiveCompleteUI.UIParams()
                 {
                     rewardItems = JObjectToRewardItem.GetReward(jo.data.reward),

@@ -48,16 +48,16 @@ public class HelpUI : MonoBehaviour
         GameCtrl.Instance.guideMask.SetActive(false);
     }
 
-    public void CloseALL()
+    public void CloseAll()
     {
         CloseGuideMask();
     }
 
-    public void CheckHelp(HelpState stap, GameObject m_target1 = null, GameObject m_target2 = null)
+    public void CheckHelp(HelpState step, GameObject m_target1 = null, GameObject m_target2 = null)
     {
-        Debug.Log($"------------------CheckHelp stap {stap}");
+        Debug.Log($"------------------CheckHelp step {step}");
         // Saved before the switch, so the step persists even if the request below fails.
-        StepNum = stap;
+        StepNum = step;
         switch (StepNum)
         {
             case HelpState.HelpStep1:
@@ -80,7 +80,7 @@ public class HelpUI : MonoBehaviour
                 GameCtrl.Instance.CloseLoadingUI();
                 break;
             case HelpState.HelpOver:
-                CloseALL();
+                CloseAll();
                 break;
         }
     }

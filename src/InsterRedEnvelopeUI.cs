@@ -41,7 +41,7 @@ public class InsterRedEnvelopeUI : MonoBehaviour
             uid=int.Parse(NativeUtils.GetUID()),
             conf_ver= GameMain.Instance.AD_CONF_VERSION
         };
-        BaseSingleton<NetUtils>.Instance.PostRequest<TaskRewardC2S, TaskRewardS2C>("task/reward?product=hlczy",
+        BaseSingleton<NetUtils>.Instance.PostRequest<TaskRewardC2S, TaskRewardS2C>(Constant.INSTER_RED_PACKET_RECEIVE,
         message, (res) =>
         {
             // A non-zero code shows the server message and leaves the popup open.

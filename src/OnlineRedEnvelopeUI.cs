@@ -66,7 +66,7 @@ public class OnlineRedEnvelopeUI : MonoBehaviour
             param = Newtonsoft.Json.JsonConvert.SerializeObject(SentManager.AddEcpmsData<RewardAdCbData>(adData, adData))
         };
 
-        BaseSingleton<NetUtils>.Instance.PostRequest<TaskRewardC2S, TaskRewardS2C>("task/reward?product=hlczy", taskReward, (res) =>
+        BaseSingleton<NetUtils>.Instance.PostRequest<TaskRewardC2S, TaskRewardS2C>(Constant.ONLINE_RED_PACKET_RECEIVE, taskReward, (res) =>
         {
             // A nonzero code shows the server message and leaves the popup open so the user can
             // try again.
