@@ -40,7 +40,6 @@ public class EventPermeate : MonoBehaviour, IPointerClickHandler,
         EventSystem.current.RaycastAll(
             data,
             results);
-        GameObject current = data.pointerCurrentRaycast.gameObject;
 
 
         for (int i = 0; i < results.Count; i++)

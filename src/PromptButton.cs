@@ -24,7 +24,7 @@ public class PromptButton : MonoBehaviour
 
     public void SetRewardHelpNum(int num)
     {
-        tipsText.text = string.Format("看完1次广告:提示+" + num);
+        tipsText.text = "看完1次广告:提示+" + num;
     }
     public void SetNumText(int num)
     {

@@ -12,7 +12,7 @@ public class ShanhuBtn : MonoBehaviour
 
     public Image shanhuLight;
 
-    private CheckShowShanhuTask csst;
+    private CheckShowShanhuTask checkShowShanhuTask;
 
     /// <summary>
     /// The controller goes on the parent because CheckShowShanhuBtn may deactivate this object,
@@ -21,12 +21,12 @@ public class ShanhuBtn : MonoBehaviour
     void Awake()
     {
         Debug.Log("----------------------------------ShanhuBtn Awake ");
-        csst = transform.parent.gameObject.GetComponent<CheckShowShanhuTask>();
-        if(csst == null)
+        checkShowShanhuTask = transform.parent.gameObject.GetComponent<CheckShowShanhuTask>();
+        if(checkShowShanhuTask == null)
         {
-            csst = transform.parent.gameObject.AddComponent<CheckShowShanhuTask>();
+            checkShowShanhuTask = transform.parent.gameObject.AddComponent<CheckShowShanhuTask>();
         }
-        csst.Init(this);
+        checkShowShanhuTask.Init(this);
     }
 
     // Start is called before the first frame update
@@ -55,18 +55,18 @@ public class ShanhuBtn : MonoBehaviour
 
     public void CheckShowShanhuBtn()
     {
-        bool b = NativeUtils.IsShanhuTaskValid();
+        bool isValid = NativeUtils.IsShanhuTaskValid();
         // The alpha is set as well, so the button stays hidden even if something else reactivates
         // the object.
-        gameObject.SetActive(b);
-        Debug.Log("----------------------------------CheckShowShanhuBtn " + b);
+        gameObject.SetActive(isValid);
+        Debug.Log("----------------------------------CheckShowShanhuBtn " + isValid);
 
         CanvasGroup cg = transform.GetComponent<CanvasGroup>();
         if (cg == null)
         {
             cg = gameObject.AddComponent<CanvasGroup>();
         }
-        cg.alpha = Constant.BoolToInt(b);
+        cg.alpha = Constant.BoolToInt(isValid);
     }
 
     void OnEnable()

@@ -15,7 +15,7 @@ public class TextureUtils : MonoBehaviour
             for (int j = 0; j < result.width; ++j)
             {
                 // UVs run from 0 to just under 1, e.g. width 4 samples at 0, 0.25, 0.5 and 0.75.
-                Color newColor = source.GetPixelBilinear((float)j / (float)result.width, (float)i / (float)result.height);
+                Color newColor = source.GetPixelBilinear((float)j / result.width, (float)i / result.height);
                 result.SetPixel(j, i, newColor);
             }
         }

@@ -22,18 +22,18 @@ public class TurntableLight : MonoBehaviour
     
     public void ShowColor(int n)
     {
-        var t_image = transform.GetComponent<Image>();
+        var image = transform.GetComponent<Image>();
         // 0, 1 and 2 match the order of enumLightColor; any other value keeps the current sprite.
         switch (n)
         {
             case 0:
-                t_image.sprite = lightWS;
+                image.sprite = lightWS;
                 break;
             case 1:
-                t_image.sprite = lightYS;
+                image.sprite = lightYS;
                 break;
             case 2:
-                t_image.sprite = lightRS;
+                image.sprite = lightRS;
                 break;
         }
     }

@@ -6,7 +6,7 @@ public class UpTaskBtn : MonoBehaviour
     private Button upTaskBtn;
 
     public Image shanhuLight;
-    private CheckShowUpTask csst;
+    private CheckShowUpTask checkShowUpTask;
 
     /// <summary>
     /// Same parent placement as ShanhuBtn: the check may hide this object, so the parent must
@@ -15,12 +15,12 @@ public class UpTaskBtn : MonoBehaviour
     void Awake()
     {
         Debug.Log("----------------------------------UpTaskBtn Awake ");
-        csst = transform.parent.gameObject.GetComponent<CheckShowUpTask>();
-        if(csst == null)
+        checkShowUpTask = transform.parent.gameObject.GetComponent<CheckShowUpTask>();
+        if(checkShowUpTask == null)
         {
-            csst = transform.parent.gameObject.AddComponent<CheckShowUpTask>();
+            checkShowUpTask = transform.parent.gameObject.AddComponent<CheckShowUpTask>();
         }
-        csst.Init(this);
+        checkShowUpTask.Init(this);
     }
 
     // Start is called before the first frame update
