@@ -98,23 +98,23 @@ public class DataManager
 
     public static string GetErrorData(string code)
     {
-        int _n = 0;
+        int row = 0;
         if (!all.TryGetValue("errorData", out var list))
             return null;
         // Row 0 is the header. The scan stops at the first row whose column count differs from the
         // header's.
-        for (int _k = 1; _k < list.Count; _k++)
+        for (int k = 1; k < list.Count; k++)
         {
-            if (_k > 0 && list[_k].Count != list[0].Count)
+            if (k > 0 && list[k].Count != list[0].Count)
                 break;
-            string _data = list[_k][0];
-            if (code == _data)
+            string rowCode = list[k][0];
+            if (code == rowCode)
             {
-                _n = _k;
+                row = k;
                 break;
             }
         }
-        // When no row matches, _n stays 0 and the header's third column is returned.
-        return list[_n][2];
+        // When no row matches, row stays 0 and the header's third column is returned.
+        return list[row][2];
     }
 }
